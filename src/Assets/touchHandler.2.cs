@@ -799,6 +799,7 @@ public partial class touchHandler : MonoBehaviour {
 						t_CasesText[22].text = s_totalOpened[18].ToString();
 						t_CasesText[23].text = s_totalOpened[19].ToString();
 						t_CasesText[24].text = s_totalOpened[20].ToString();
+						t_CasesText[25].text = s_totalOpened[21].ToString();
 					}
 					else if(hit.transform.gameObject.name == "LabelCases")
 					{
@@ -853,6 +854,7 @@ public partial class touchHandler : MonoBehaviour {
 						t_CasesText[22].text = s_totalOpened[18].ToString();
 						t_CasesText[23].text = s_totalOpened[19].ToString();
 						t_CasesText[24].text = s_totalOpened[20].ToString();
+						t_CasesText[25].text = s_totalOpened[21].ToString();
 					}
 					else if(hit.transform.gameObject.name == "LabelSkins")
 					{

@@ -480,4 +480,156 @@ public partial class touchHandler : MonoBehaviour
 	
 	
     }
+
+    void setItemIcon(GameObject tile, int id)
+    {
+        Weapon weapon = itemz.WeaponsDatabase[id];
+        foreach (Transform child in tile.transform)
+        {
+            if (child.name == "itemName" || child.name == "itemNameShadow")
+            {
+                child.GetComponent<TextMesh>().text = weapon.name.Substring(0, weapon.name.IndexOf("|") - 1);
+            }
+            else if (child.name == "itemSkin" || child.name == "itemSkinShadow")
+            {
+                child.GetComponent<TextMesh>().text = weapon.name.Substring(weapon.name.IndexOf("|") + 2);
+            }
+            else if (child.name == "itemPic")
+            {
+                child.GetComponent<SpriteRenderer>().sprite = dictSprites[weapon.sprite];
+            }
+            else if (child.name == "itemRarity")
+            {
+                child.GetComponent<SpriteRenderer>().color = RarityColors[weapon.quality];
+            }
+        }
+    }
+
+    void refreshCases(int crate, int rareSet)
+    {
+        int[] rareItems = new int[10] { -1, 455, 456, 457, 458, 490, 572, 592, 642, 740 }; //"Rare | ..." item of each rare set
+        currentCase = crate;
+        var q = from weapons in itemz.WeaponsDatabase where weapons.crate == crate orderby weapons.quality descending select weapons;
+        list = q.ToList<Weapon>();
+        if (rareSet > 0)
+        {
+            list.Insert(0, itemz.WeaponsDatabase[rareItems[rareSet]]);
+        }
+
+        itemsamount = 0;
+        foreach (Transform child in possibledrops.transform)
+        {
+            if (itemsamount < list.Count)
+            {
+                child.gameObject.SetActive(true);
+                setItemIcon(child.gameObject, list[itemsamount].id);
+                itemsamount++;
+            }
+            else
+            {
+                child.gameObject.SetActive(false);
+            }
+        }
+    }
+
+    void spinFinish()
+    {
+        //the item under the marker (the middle of the screen) wins
+        Transform winner = spinGameObjects[0];
+        foreach (Transform child in dropStrip.transform)
+        {
+            if (Math.Abs(child.position.x - Camera.main.transform.position.x) < Math.Abs(winner.position.x - Camera.main.transform.position.x))
+            {
+                winner = child;
+            }
+        }
+        int id = int.Parse(winner.name);
+        bool stattrak = false;
+        foreach (Transform child in winner)
+        {
+            if (child.name == "itemName")
+            {
+                stattrak = child.GetComponent<TextMesh>().text.StartsWith("StatTrak™ ");
+            }
+        }
+        if (itemz.WeaponsDatabase[id].name.StartsWith("Rare |"))
+        {
+            var q = from weapons in itemz.WeaponsDatabase
+                    where weapons.quality == 6 && weapons.collection == itemz.WeaponsDatabase[id].collection && !weapons.name.StartsWith("Rare |")
+                    select weapons.id;
+            var rareList = q.ToList<int>();
+            id = rareList[UnityEngine.Random.Range(0, rareList.Count)];
+        }
+        int quality = itemz.WeaponsDatabase[id].quality;
+        int worn = UnityEngine.Random.Range(0, 5);
+        openedCases++;
+        gameSave.Add(new saveInfo(openedCases, id, quality, worn, stattrak));
+
+        s_totalSkins++;
+        if (stattrak)
+            s_totalStattrak++;
+        if (quality == 0) { s_totalWhite++; }
+        else if (quality == 1) { s_totalLightb++; }
+        else if (quality == 2) { s_totalBlue++; }
+        else if (quality == 3) { s_totalViolet++; }
+        else if (quality == 4) { s_totalPink++; }
+        else if (quality == 5) { s_totalRed++; }
+        else if (quality == 6) { s_totalRare++; }
+        int[] xpNeeded = new int[7] { 3, 4, 5, 7, 7, 10, 10 };
+        AddXP(xpNeeded[quality]);
+        saveScript.GetComponent<saveData>().Save();
+
+        string[] wornName = { "Factory New", "Minimal Wear", "Field-Tested", "Well-Worn", "Battle-Scarred" };
+        double price = pricez.PricesDatabase[id].p_price[(stattrak ? 5 : 0) + 4 - worn];
+        winPic.GetComponent<SpriteRenderer>().sprite = dictSprites[itemz.WeaponsDatabase[id].sprite];
+        winFooter.GetComponent<TextMesh>().text = (stattrak ? "StatTrak™ " : "") + itemz.WeaponsDatabase[id].name;
+        winWorn.GetComponent<TextMesh>().text = wornName[worn] + ((price > 0) ? " - $" + price.ToString("F") : " - n/a");
+        winScreenHeader.GetComponent<SpriteRenderer>().color = RarityColors[quality];
+        smallSeal.GetComponent<SpriteRenderer>().color = RarityColors[quality];
+        GameObject[] unboxSounds = { unbox1, unbox1, unbox2, unbox3, unbox4, unbox5, unbox6 };
+        unboxSounds[quality].GetComponent<AudioSource>().Play();
+        if (quality >= 5)
+        {
+            PlayBragSound();
+        }
+        winScreen.SetActive(true);
+        smallSeal.SetActive(true);
+        bigSeal.SetActive(true);
+        startButtonGray.GetComponent<ButtonFader>().EnableGray(false);
+    }
+
+    public void JackpotWon()
+    {
+        double stake = 0;
+        foreach (JackpotSkin skin in jackpotScript.JackpotList)
+        {
+            if (contractSelectedItems.Any(item => item.uniqueid == skin.uniqueid))
+            {
+                stake += skin.price;
+            }
+            else
+            {
+                openedCases++;
+                gameSave.Add(new saveInfo(openedCases, skin.id, itemz.WeaponsDatabase[skin.id].quality, skin.worn, skin.stattrak));
+            }
+        }
+        s_totalJackpot++;
+        s_totalJackpotwin++;
+        s_totalJackpotearn += jackpotScript.totalPrice - stake;
+        saveScript.GetComponent<saveData>().Save();
+    }
+
+    public void JackpotLost()
+    {
+        double stake = 0;
+        for (int i = 0; i < contractSelectedItems.Count; i++)
+        {
+            stake += pricez.PricesDatabase[contractSelectedItems[i].id].p_price[(contractSelectedItems[i].stattrak ? 5 : 0) + 4 - contractSelectedItems[i].worn];
+            gameSave.RemoveAt(FindWeaponIndex(contractSelectedItems[i]));
+        }
+        s_totalJackpot++;
+        s_totalJackpotlose++;
+        s_totalJackpotlost += stake;
+        saveScript.GetComponent<saveData>().Save();
+    }
 }
