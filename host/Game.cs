@@ -102,6 +102,16 @@ public class Game
             GameObject button = Part(Obj("JackpotButtonPanel"), "JackpotButton" + i, new Vector3(4 * i, 0, 0), false, "Text");
             Part(button, buttons[i], Vector3.zero, true);
         }
+        string[] player = { "playerName", "playerAvatar", "playerSkins", "playerValue", "playerChance" };
+        for (int i = 0; i < 6; i++)
+            Part(Obj("CoinflipOffers"), "c_Offer" + i, new Vector3(0, -2 * i, 0), false, player.Take(4).ToArray());
+        Tiles("CoinflipContractInventory", "coinTile", 9, tileParts);
+        Tiles("CoinflipTiles", "coin2Tile", 10, tileParts);
+        foreach (string panel in new[] { "co_Confirm", "CoinflipMainDetails", "CoinflipMainCT", "CoinflipMainT" })
+        {
+            Tiles(panel, null, 0, player);
+            Tiles(panel, "coin3Tile", panel.StartsWith("CoinflipMain") && panel != "CoinflipMainDetails" ? 0 : 10, tileParts);
+        }
         for (int i = 0; i < 19; i++)
             handler.bragsounds.Add(Obj("bragsound" + i));
 

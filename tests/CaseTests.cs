@@ -33,4 +33,39 @@ public class CaseTests
         Assert.Equal("covered by startButtonGray\n", s.Do("tap startButton"));
         Assert.False(s.th.spinning);
     }
+
+    static bool StripHasStatTrak(Scene s)
+    {
+        return UnityEngine.GameObject.Find("dropStrip").GetComponentsInChildren<TextMesh>(true).Any(t => t.name == "itemName" && t.text.StartsWith("StatTrak"));
+    }
+
+    [Fact]
+    public void SouvenirsNeverRollStatTrakButCasesDo()
+    {
+        Scene s = new Scene(3);
+        s.Do("tap selectCaseCaseIcon", "tap case1", "tap startButton");
+        Assert.True(StripHasStatTrak(s));
+        s.Do("wait 10", "tap startButton", "tap selectCaseCaseIcon", "tap souvenir1", "tap startButton");
+        Assert.False(StripHasStatTrak(s));
+        s.Do("wait 10");
+        Assert.Equal(1, s.th.s_totalSouvenir);
+        Assert.Equal(2, s.th.gameSave.Count);
+        Assert.False(s.th.gameSave[1].stattrak);
+    }
+
+    [Fact]
+    public void RarePlaceholderBecomesARealItemOfItsGroup()
+    {
+        Scene s = new Scene();
+        s.Do("tap selectCaseCaseIcon", "tap case10");
+        int[] chances = s.Field<int[]>(s.th, "chances");
+        for (int i = 0; i < 6; i++)
+            chances[i] = 0;
+        chances[6] = 100000;
+        s.Do("tap startButton", "wait 10");
+        Weapon won = s.Field<itemsDatabase2>(s.th, "itemz").WeaponsDatabase[Assert.Single(s.th.gameSave).id];
+        Assert.StartsWith("Butterfly |", won.name);
+        Assert.Equal(6, won.quality);
+        Assert.Equal(1, s.th.s_totalRare);
+    }
 }

@@ -71,7 +71,6 @@ public class CoinflipScript : MonoBehaviour
     double c_PlayerValue = 0;
     double c_PlayerChance = 0;
 
-    bool c_OffersShown = false;
     bool c_Flipping = false;
     float c_CoinScale = 1f;
 
@@ -89,10 +88,7 @@ public class CoinflipScript : MonoBehaviour
         c_CurrentPlayer.Clear();
         coinflipList.Clear();
 
-        if (CoinflipCoinCT.transform.localScale.x != 0)
-        {
-            c_CoinScale = CoinflipCoinCT.transform.localScale.x;
-        }
+        c_CoinScale = CoinflipCoinCT.transform.localScale.x;
     }
 
     void Start()
@@ -102,16 +98,7 @@ public class CoinflipScript : MonoBehaviour
         CoinflipMain.SetActive(false);
         CoinflipMainDetails.SetActive(false);
 
-        c_OffersShown = c_RefreshOffers();
-    }
-
-    void Update()
-    {
-        //the offers are made in touchHandler's Start, which may run after this Start
-        if (!c_OffersShown)
-        {
-            c_OffersShown = c_RefreshOffers();
-        }
+        c_RefreshOffers();
     }
 
     double c_SkinPrice(saveInfo skin)
@@ -155,38 +142,20 @@ public class CoinflipScript : MonoBehaviour
 
     Sprite c_Avatar(int avatar)
     {
-        Sprite sp;
-        if (handlerScript.dictSprites.TryGetValue(avatar.ToString(), out sp))
-        {
-            return sp;
-        }
-        return null;
+        return handlerScript.dictSprites[avatar.ToString()];
     }
 
-    bool c_RefreshOffers()
+    void c_RefreshOffers()
     {
-        if (handlerScript.c_CflipPlayers.Count < handlerScript.c_CflipWeapons.Count || handlerScript.c_CflipWeapons.Count == 0)
-        {
-            return false;
-        }
-        for (int i = 0; i < handlerScript.c_CflipWeapons.Count; i++)
-        {
-            if (handlerScript.c_CflipPlayers[i].PAvatar == 0 || handlerScript.c_CflipWeapons[i].Count == 0 || c_Avatar(handlerScript.c_CflipPlayers[i].PAvatar) == null)
-            {
-                return false;
-            }
-        }
-
         foreach (Transform child in CoinflipOffers.transform)
         {
-            int n;
-            if (child.name.StartsWith("c_Offer") && int.TryParse(child.name.Substring(7), out n) && n >= 0 && n < handlerScript.c_CflipWeapons.Count)
+            if (child.name.StartsWith("c_Offer"))
             {
+                int n = int.Parse(child.name.Substring(7));
                 List<saveInfo> skins = c_OfferSkins(n);
                 c_FillPlayer(child.gameObject, c_OfferName(n), c_Avatar(handlerScript.c_CflipPlayers[n].PAvatar), skins.Count, c_SkinsValue(skins), -1);
             }
         }
-        return true;
     }
 
     //fills the children playerName, playerAvatar, playerSkins, playerValue and playerChance (chance < 0: left as it is)
@@ -244,13 +213,8 @@ public class CoinflipScript : MonoBehaviour
     void c_FillTile(Transform tile, saveInfo skin)
     {
         string name = itemz.WeaponsDatabase[skin.id].name;
-        string weapon = name;
-        string skinName = string.Empty;
-        if (name.IndexOf("|") > 0)
-        {
-            weapon = name.Substring(0, name.IndexOf("|") - 1);
-            skinName = name.Substring(name.IndexOf("|") + 2, name.Length - name.IndexOf("|") - 2);
-        }
+        string weapon = name.Substring(0, name.IndexOf("|") - 1);
+        string skinName = name.Substring(name.IndexOf("|") + 2, name.Length - name.IndexOf("|") - 2);
         if (skin.stattrak)
         {
             weapon = "StatTrak™ " + weapon;
@@ -320,7 +284,7 @@ public class CoinflipScript : MonoBehaviour
     public void c_OfferChanger(int offer)
     {
         handlerScript.c_CreateOffer(offer);
-        c_OffersShown = c_RefreshOffers();
+        c_RefreshOffers();
     }
 
     public void CoinflipSelectSkins()
@@ -427,7 +391,7 @@ public class CoinflipScript : MonoBehaviour
             //a new bot from the offers' generator takes the game, in an offer slot
             currentOffer = UnityEngine.Random.Range(0, handlerScript.c_CflipWeapons.Count);
             handlerScript.c_CreateOffer(currentOffer);
-            c_OffersShown = c_RefreshOffers();
+            c_RefreshOffers();
 
             CoinflipMainGame.SetActive(false);
             CoinflipSideSelect.SetActive(true);
@@ -576,16 +540,16 @@ public class CoinflipScript : MonoBehaviour
             c_CurrentPlayer.Clear();
             handlerScript.saveScript.GetComponent<saveData>().Save();
 
-            //the winner's side glows
+            //the winner's side flashes, then stays lit
             SpriteRenderer shadow = winSide ? CoinflipShadowT : CoinflipShadowCT;
             c_SetAlpha(shadow, 1f);
             if (winSide)
             {
-                CoinflipShadowTTween = shadow.DOFade(0.3f, 0.5f).SetLoops(-1, LoopType.Yoyo);
+                CoinflipShadowTTween = shadow.DOFade(0.3f, 0.5f).SetLoops(10, LoopType.Yoyo);
             }
             else
             {
-                CoinflipShadowCTTween = shadow.DOFade(0.3f, 0.5f).SetLoops(-1, LoopType.Yoyo);
+                CoinflipShadowCTTween = shadow.DOFade(0.3f, 0.5f).SetLoops(10, LoopType.Yoyo);
             }
 
             if (won)
