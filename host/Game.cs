@@ -102,6 +102,17 @@ public class Game
             GameObject button = Part(Obj("JackpotButtonPanel"), "JackpotButton" + i, new Vector3(4 * i, 0, 0), false, "Text");
             Part(button, buttons[i], Vector3.zero, true);
         }
+        // The shop lists, with the cool-down block over both and the level block over the knives.
+        string[] shopLists = TapNames.Split(' ').Where(n => n.StartsWith("shopcase") || n.StartsWith("shopsouvenir") || n.StartsWith("shopspec")).ToArray();
+        for (int i = 0; i < shopLists.Length; i++)
+            Part(Obj("WeaponShop"), shopLists[i], new Vector3(2 * (i + 1), 0, 0), true);
+        Obj("KnivesShop").transform.position = Obj("WeaponShop").transform.position + new Vector3(70, 0, 0);
+        for (int i = 1; i <= 10; i++)
+            Part(Obj("KnivesShop"), "knifeshop" + i, new Vector3(2 * i, 0, 0), true);
+        Obj("ShopBlock").transform.position = Obj("WeaponShop").transform.position + new Vector3(46, 0, -2);
+        Obj("ShopBlock").GetComponent<BoxCollider2D>().size = new Vector2(94, 1);
+        Obj("ShopBlockLevel").transform.position = Obj("KnivesShop").transform.position + new Vector3(11, 0, -2);
+        Obj("ShopBlockLevel").GetComponent<BoxCollider2D>().size = new Vector2(22, 1);
         string[] player = { "playerName", "playerAvatar", "playerSkins", "playerValue", "playerChance" };
         for (int i = 0; i < 6; i++)
             Part(Obj("CoinflipOffers"), "c_Offer" + i, new Vector3(0, -2 * i, 0), false, player.Take(4).ToArray());
@@ -119,6 +130,16 @@ public class Game
         Fill(jackpot);
         Fill(coinflip);
         Fill(Obj("saveScript").GetComponent<saveData>());
+        // The three filter dropdowns hold their entries FilterQuality1..3 (Special) or 1..8 (Type, Rarity).
+        GameObject[] dropdowns = { handler.FilterQuality, handler.FilterQuality1, handler.FilterQuality2 };
+        for (int d = 0; d < 3; d++)
+        {
+            objects.Remove(dropdowns[d].name);
+            dropdowns[d].name = "FilterDropdown" + d;
+            objects[dropdowns[d].name] = dropdowns[d];
+            for (int e = 1; e <= (d == 0 ? 3 : 8); e++)
+                Part(dropdowns[d], "FilterQuality" + e, new Vector3(0, -2 * e, -1), true);
+        }
         foreach (string name in TapNames.Split(' '))
             if (Find(name) == null)
                 Obj(name);
@@ -235,10 +256,11 @@ public class Game
     // An active object by name, or PARENT/NAME for a child of an active object.
     public static GameObject Find(string path)
     {
+        GameObject found = GameObject.all.FirstOrDefault(g => g.name == path && g.activeInHierarchy && g.GetComponent<BoxCollider2D>() != null && g.GetComponent<BoxCollider2D>().enabled)
+            ?? GameObject.all.FirstOrDefault(g => g.name == path && g.activeInHierarchy);
         string[] p = path.Split('/');
-        if (p.Length == 1)
-            return GameObject.all.FirstOrDefault(g => g.name == path && g.activeInHierarchy && g.GetComponent<BoxCollider2D>() != null && g.GetComponent<BoxCollider2D>().enabled)
-                ?? GameObject.all.FirstOrDefault(g => g.name == path && g.activeInHierarchy);
+        if (found != null || p.Length == 1)
+            return found;
         GameObject parent = Find(p[0]);
         if (parent == null)
             return null;

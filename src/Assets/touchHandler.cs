@@ -653,13 +653,13 @@ public partial class touchHandler : MonoBehaviour {
         int startint = ShopSkinPage * 12;
         if (ShopSkinPage < 0)
             ShopSkinPage = 0;
-        if (ShopSkinPage > ShopItemList.Count() / 12)
-            ShopSkinPage = ShopItemList.Count() / 12;
+        if (ShopSkinPage > (ShopItemList.Count() - 1) / 12)
+            ShopSkinPage = (ShopItemList.Count() - 1) / 12;
         if (ShopSkinPage == 0)
             ChangeShopPageLeft.SetActive(false);
         else
             ChangeShopPageLeft.SetActive(true);
-        if (ShopSkinPage == ShopItemList.Count() / 12)
+        if (ShopSkinPage == (ShopItemList.Count() - 1) / 12)
             ChangeShopPageRight.SetActive(false);
         else
             ChangeShopPageRight.SetActive(true);
