@@ -26,6 +26,7 @@ public class Game
     static readonly string[] sounds = { "bclick", "beep", "lose", "coin", "swoosh", "no", "sell", "brollover", "crateopen", "cratescroll", "crateselect", "pagescroll", "unbox1", "unbox2", "unbox3", "unbox4", "unbox5", "unbox6" };
     // Gray overlays and the buttons they cover.
     static readonly Dictionary<string, string[]> overlays = new Dictionary<string, string[]> {
+        { "cWinScreen", new[] { "cButtonLeft", "cButtonRight" } },
         { "cButtonLeftGray", new[] { "cButtonLeft" } }, { "cButtonRightGray", new[] { "cButtonRight" } },
         { "startButtonGray", new[] { "startButton" } }, { "JackpotButtonRightGray", new[] { "JackpotButtonRight" } },
         { "CoinflipButtonRightGray", new[] { "CoinflipButtonRight" } }, { "InvSellGray", new[] { "InvSellButton" } },
@@ -146,10 +147,12 @@ public class Game
         foreach (var overlay in overlays.Where(o => objects.ContainsKey(o.Key)))
         {
             GameObject gray = objects[overlay.Key];
-            Vector3 first = Obj(overlay.Value[0]).transform.position, last = Obj(overlay.Value.Last()).transform.position;
-            gray.transform.position = new Vector3((first.x + last.x) / 2, first.y, -1);
-            gray.GetComponent<BoxCollider2D>().size = new Vector2(last.x - first.x + 1, 1);
-            if (gray.GetComponent<ButtonFader>() == null)
+            Vector3 first = Obj(overlay.Value[0]).transform.position;
+            for (int k = 1; k < overlay.Value.Length; k++)
+                Obj(overlay.Value[k]).transform.position = first + new Vector3(2 * k, 0, 0);
+            gray.transform.position = new Vector3(first.x + overlay.Value.Length - 1, first.y, overlay.Key.EndsWith("Gray") ? -1 : -2);
+            gray.GetComponent<BoxCollider2D>().size = new Vector2(2 * overlay.Value.Length - 1, 1);
+            if (overlay.Key.EndsWith("Gray") && gray.GetComponent<ButtonFader>() == null)
                 gray.AddComponent<ButtonFader>();
         }
         foreach (string hidden in new[] { "fade", "winScreen", "smallSeal", "bigSeal", "InventoryDetails", "BuyConfirm", "co_Confirm", "CoinflipMain", "cWinScreen", "csmallSeal", "cbigSeal" })

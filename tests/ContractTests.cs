@@ -10,18 +10,19 @@ public class ContractTests
         itemsDatabase2 db = s.Field<itemsDatabase2>(s.th, "itemz");
         // 11 Consumer grade items of two collections (7 and 9), plus an Industrial one that stays.
         int[] ids = db.WeaponsDatabase.Where(w => w.quality == 0 && (w.collection == 7 || w.collection == 9)).Select(w => w.id).ToArray();
-        saveInfo[] inputs = Enumerable.Range(0, 11).Select(i => s.Give(ids[i % ids.Length])).ToArray();
+        for (int i = 0; i < 11; i++)
+            s.Give(ids[i % ids.Length]);
         saveInfo other = s.Give(19);
         s.Do("tap ContractsText", "tap menu8");
         Assert.Equal(11, s.th.conSorted.Count);
-        s.Do("tap ContractFadeRight");
+        Assert.Equal("", s.Do("tap ContractFadeRight"));
         saveInfo last = s.th.conSorted[10];
-        s.Do("tap ContractInventory/10", "tap ContractFadeLeft");
+        Assert.Equal("", s.Do("tap ContractInventory/10", "tap ContractFadeLeft"));
         for (int i = 0; i < 9; i++)
             Assert.Equal("", s.Do("tap ContractInventory/0"));
         Assert.Equal(10, s.th.contractSelectedItems.Count);
         Assert.Equal(last, s.th.contractSelectedItems[0]);
-        s.Do("tap ContractTiles/0");
+        Assert.Equal("", s.Do("tap ContractTiles/0"));
         Assert.Equal(9, s.th.contractSelectedItems.Count);
         Assert.Equal("covered by cButtonRightGray\n", s.Do("tap cButtonRight"));
         Assert.Equal(12, s.th.gameSave.Count);
@@ -77,5 +78,22 @@ public class ContractTests
         Assert.Equal(1, s.th.s_totalStattrakContract);
         Assert.Equal(0, s.th.s_totalContract);
         Assert.Equal(1, s.th.s_totalStattrak);
+    }
+
+    [Fact]
+    public void ASignedContractCantBeSignedAgainFromItsWinScreen()
+    {
+        Scene s = new Scene();
+        for (int i = 0; i < 10; i++)
+            s.Give(23 + i % 5);
+        s.Do("tap ContractsText", "tap menu8");
+        for (int i = 0; i < 10; i++)
+            s.Do("tap ContractInventory/0");
+        s.Do("tap cButtonRight");
+        Assert.NotEqual("", s.Do("tap cButtonRight"));
+        s.Do("tap cWinScreen");
+        Assert.NotEqual("", s.Do("tap cButtonRight"));
+        Assert.Single(s.th.gameSave);
+        Assert.Equal(1, s.th.s_totalContract);
     }
 }

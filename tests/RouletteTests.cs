@@ -47,7 +47,9 @@ public class RouletteTests
     {
         Scene s = new Scene();
         s.th.p_currentGem = 1000000;
-        Assert.Equal("", s.Do("tap JackpotText", "tap RouletteButton", "tap RouletteBet", "type 500000", "enter"));
+        Assert.Equal("", s.Do("tap PlayRouletteButton"));
+        Assert.Equal("Your bet (10 - 100000)", s.Text("RouletteBetText"));
+        Assert.Equal("", s.Do("tap RouletteBet", "type 500000", "enter"));
         Assert.Equal("100,000", s.Text("RouletteBetText"));
         s.th.p_currentGem = 250;
         s.Do("tap RouletteClear");
