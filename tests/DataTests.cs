@@ -27,7 +27,7 @@ public class DataTests
     public void InventoryTypeAndRarityFiltersKeepExactlyTheMatchingItems()
     {
         Scene s = new Scene();
-        int glock = s.Give(3).uniqueid;      // pistol, blue
+        int glock = s.Give(3, 2, true).uniqueid; // StatTrak pistol, blue
         int deagle = s.Give(15).uniqueid;    // pistol, purple
         int galil = s.Give(0).uniqueid;      // rifle, purple
         int serpent = s.Give(219).uniqueid;  // rifle, red (Covert)
@@ -54,6 +54,10 @@ public class DataTests
         Tap(s, "FilterQualityMain1", "FilterQuality2");
         Assert.Equal("Pistols", s.Text("FilterQualityText1"));
         Assert.Equal(new[] { glock, deagle }.OrderBy(i => i), Shown(s));
+        Tap(s, "FilterQualityMain", "FilterQuality2");
+        Assert.Equal(new[] { glock }, Shown(s));
+        Tap(s, "FilterQualityMain", "FilterQuality3");
+        Assert.Equal(new[] { deagle }, Shown(s));
     }
 
     [Fact]

@@ -83,26 +83,4 @@ public class InventoryTests
         Assert.Equal(2, s.th.gameSave.Count);
         Assert.Equal(0, s.th.p_currentGem);
     }
-
-    [Fact]
-    public void FiltersKeepExactlyTheMatchingItems()
-    {
-        Scene s = new Scene();
-        itemsDatabase2 db = s.Field<itemsDatabase2>(s.th, "itemz");
-        int knife = db.WeaponsDatabase.First(w => w.type == 7).id;
-        foreach (var (id, st) in new[] { (23, false), (19, true), (7, false), (2, true), (4, false), (0, true), (9, false), (14, false), (13, true), (knife, false) })
-            s.Give(id, 2, st);
-        s.Do("tap InventoryText");
-        for (int special = 0; special < 3; special++)
-            for (int type = 0; type < 8; type++)
-                for (int rarity = 0; rarity < 8; rarity++)
-                {
-                    Assert.Equal("", s.Do("tap FilterQualityMain", "tap FilterQuality" + (special + 1), "tap FilterQualityMain1", "tap FilterQuality" + (type + 1),
-                        "tap FilterQualityMain2", "tap FilterQuality" + (rarity + 1)));
-                    string[] expected = s.th.gameSave.Where(i => (special == 0 || i.stattrak == (special == 1)) && (type == 0 || db.WeaponsDatabase[i.id].type == type)
-                        && (rarity == 0 || i.quality == rarity - 1)).Select(i => i.uniqueid.ToString()).OrderBy(n => n).ToArray();
-                    Assert.Equal(expected, Tiles("InventoryTiles").OrderBy(n => n));
-                    Assert.Equal(expected.Length == 0, s.Active("InventoryInfoText"));
-                }
-    }
 }

@@ -71,7 +71,6 @@ public class CoinflipScript : MonoBehaviour
     double c_PlayerValue = 0;
     double c_PlayerChance = 0;
 
-    bool c_Flipping = false;
     float c_CoinScale = 1f;
 
     private string[] c_WearNames = { "Factory New", "Minimal Wear", "Field-Tested", "Well-Worn", "Battle-Scarred" };
@@ -132,12 +131,7 @@ public class CoinflipScript : MonoBehaviour
 
     string c_OfferName(int offer)
     {
-        int n = handlerScript.c_CflipPlayers[offer].PName;
-        if (n >= 0 && n < player_names.NamesDatabase.Count)
-        {
-            return player_names.NamesDatabase[n];
-        }
-        return string.Empty;
+        return player_names.NamesDatabase[handlerScript.c_CflipPlayers[offer].PName];
     }
 
     Sprite c_Avatar(int avatar)
@@ -415,14 +409,7 @@ public class CoinflipScript : MonoBehaviour
         c_PlayerSkins = new List<saveInfo>(c_CurrentPlayer);
         c_PlayerValue = c_SkinsValue(c_PlayerSkins);
 
-        if (c_PlayerValue + c_BotValue > 0)
-        {
-            c_PlayerChance = c_PlayerValue / (c_PlayerValue + c_BotValue) * 100;
-        }
-        else
-        {
-            c_PlayerChance = 50;
-        }
+        c_PlayerChance = c_PlayerValue / (c_PlayerValue + c_BotValue) * 100;
 
         GameObject playerPanel = CoinflipPlayerSide ? CoinflipMainT : CoinflipMainCT;
         GameObject botPanel = CoinflipPlayerSide ? CoinflipMainCT : CoinflipMainT;
@@ -490,12 +477,6 @@ public class CoinflipScript : MonoBehaviour
 
     public void CoinflipAnimation()
     {
-        if (c_Flipping || c_PlayerSkins.Count == 0)
-        {
-            return;
-        }
-        c_Flipping = true;
-
         bool won = UnityEngine.Random.Range(0f, 100f) < (float)c_PlayerChance;
         bool winSide = won ? CoinflipPlayerSide : !CoinflipPlayerSide; //false - CT, true - T
 
@@ -517,8 +498,6 @@ public class CoinflipScript : MonoBehaviour
         int halfFlips = 24 + (winSide ? 1 : 0);
         c_Flip(halfFlips, 0, CoinflipCoinCT, () =>
         {
-            c_Flipping = false;
-
             if (won)
             {
                 foreach (saveInfo skin in botSkins)
