@@ -27,11 +27,19 @@ public class CaseTests
     }
 
     [Fact]
-    public void StartButtonIsHeldUntilACaseIsPicked()
+    public void StartButtonIsHeldUntilACaseIsPickedAndTheCreditKeyOpensTheAuthorsPage()
     {
         Scene s = new Scene();
         Assert.Equal("covered by startButtonGray\n", s.Do("tap startButton"));
         Assert.False(s.th.spinning);
+        s.Do("tap selectCaseCaseIcon", "tap spec1");
+        Assert.Contains("itemName: Case Simulator 2", s.Do("show selectCaseKeyIcon"));
+        System.IO.StringWriter console = new System.IO.StringWriter();
+        System.IO.TextWriter stdout = System.Console.Out;
+        System.Console.SetOut(console);
+        s.Do("tap selectCaseKeyIcon");
+        System.Console.SetOut(stdout);
+        Assert.Contains("OpenURL: http://steamcommunity.example/", console.ToString());
     }
 
     static bool StripHasStatTrak(Scene s)
