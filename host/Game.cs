@@ -22,7 +22,9 @@ public class Game
     // Two fields that stand for one object.
     static readonly Dictionary<string, string> alias = new Dictionary<string, string> {
         { "mainCamera", "Main Camera" }, { "cameraa", "Main Camera" }, { "namesdata", "namez" },
-        { "HeaderPointer", "headerPointer" }, { "keyicon", "selectCaseKeyIcon" }, { "caseicon", "selectCaseCaseIcon" } };
+        { "HeaderPointer", "headerPointer" }, { "keyicon", "selectCaseKeyIcon" }, { "caseicon", "selectCaseCaseIcon" },
+        // the filter dropdowns, whose entries are the tap names FilterQuality1..8
+        { "FilterQuality", "FilterDropdown0" }, { "FilterQuality1", "FilterDropdown1" }, { "FilterQuality2", "FilterDropdown2" } };
     static readonly string[] sounds = { "bclick", "beep", "lose", "coin", "swoosh", "no", "sell", "brollover", "crateopen", "cratescroll", "crateselect", "pagescroll", "unbox1", "unbox2", "unbox3", "unbox4", "unbox5", "unbox6" };
     // Gray overlays and the buttons they cover.
     static readonly Dictionary<string, string[]> overlays = new Dictionary<string, string[]> {
@@ -120,10 +122,13 @@ public class Game
         Tiles("CoinflipContractInventory", "coinTile", 9, tileParts);
         Tiles("CoinflipTiles", "coin2Tile", 10, tileParts);
         foreach (string panel in new[] { "co_Confirm", "CoinflipMainDetails", "CoinflipMainCT", "CoinflipMainT" })
-        {
             Tiles(panel, null, 0, player);
-            Tiles(panel, "coin3Tile", panel.StartsWith("CoinflipMain") && panel != "CoinflipMainDetails" ? 0 : 10, tileParts);
-        }
+        foreach (string panel in new[] { "co_Confirm", "CoinflipMainDetails" })
+            Tiles(panel, "coin3Tile", 10, tileParts);
+        // The three filter dropdowns hold their entries FilterQuality1..3 (Special) or 1..8 (Type, Rarity).
+        for (int d = 0; d < 3; d++)
+            for (int e = 1; e <= (d == 0 ? 3 : 8); e++)
+                Part(Obj("FilterDropdown" + d), "FilterQuality" + e, new Vector3(0, -2 * e, -1), true);
         for (int i = 0; i < 19; i++)
             handler.bragsounds.Add(Obj("bragsound" + i));
 
@@ -131,16 +136,6 @@ public class Game
         Fill(jackpot);
         Fill(coinflip);
         Fill(Obj("saveScript").GetComponent<saveData>());
-        // The three filter dropdowns hold their entries FilterQuality1..3 (Special) or 1..8 (Type, Rarity).
-        GameObject[] dropdowns = { handler.FilterQuality, handler.FilterQuality1, handler.FilterQuality2 };
-        for (int d = 0; d < 3; d++)
-        {
-            objects.Remove(dropdowns[d].name);
-            dropdowns[d].name = "FilterDropdown" + d;
-            objects[dropdowns[d].name] = dropdowns[d];
-            for (int e = 1; e <= (d == 0 ? 3 : 8); e++)
-                Part(dropdowns[d], "FilterQuality" + e, new Vector3(0, -2 * e, -1), true);
-        }
         foreach (string name in TapNames.Split(' '))
             if (Find(name) == null)
                 Obj(name);

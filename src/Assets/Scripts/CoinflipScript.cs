@@ -145,11 +145,17 @@ public class CoinflipScript : MonoBehaviour
         {
             if (child.name.StartsWith("c_Offer"))
             {
-                int n = int.Parse(child.name.Substring(7));
-                List<saveInfo> skins = c_OfferSkins(n);
-                c_FillPlayer(child.gameObject, c_OfferName(n), c_Avatar(handlerScript.c_CflipPlayers[n].PAvatar), skins.Count, c_SkinsValue(skins), -1);
+                c_FillOffer(child.gameObject, int.Parse(child.name.Substring(7)));
             }
         }
+    }
+
+    //shows the bot of an offer on a panel; returns the offer's skins
+    List<saveInfo> c_FillOffer(GameObject panel, int offer)
+    {
+        List<saveInfo> skins = c_OfferSkins(offer);
+        c_FillPlayer(panel, c_OfferName(offer), c_Avatar(handlerScript.c_CflipPlayers[offer].PAvatar), skins.Count, c_SkinsValue(skins), -1);
+        return skins;
     }
 
     //fills the children playerName, playerAvatar, playerSkins, playerValue and playerChance (chance < 0: left as it is)
@@ -217,19 +223,11 @@ public class CoinflipScript : MonoBehaviour
 
         foreach (Transform child2 in tile)
         {
-            if (child2.name == "itemName")
+            if (child2.name == "itemName" || child2.name == "itemNameShadow")
             {
                 child2.GetComponent<TextMesh>().text = weapon;
             }
-            else if (child2.name == "itemNameShadow")
-            {
-                child2.GetComponent<TextMesh>().text = weapon;
-            }
-            else if (child2.name == "itemSkin")
-            {
-                child2.GetComponent<TextMesh>().text = skinName;
-            }
-            else if (child2.name == "itemSkinShadow")
+            else if (child2.name == "itemSkin" || child2.name == "itemSkinShadow")
             {
                 child2.GetComponent<TextMesh>().text = skinName;
             }
@@ -270,9 +268,7 @@ public class CoinflipScript : MonoBehaviour
         currentOffer = offer;
         co_Confirm.SetActive(true);
 
-        List<saveInfo> skins = c_OfferSkins(offer);
-        c_FillPlayer(co_Confirm, c_OfferName(offer), c_Avatar(handlerScript.c_CflipPlayers[offer].PAvatar), skins.Count, c_SkinsValue(skins), -1);
-        c_FillTiles(co_Confirm, "coin3Tile", skins, 0);
+        c_FillTiles(co_Confirm, "coin3Tile", c_FillOffer(co_Confirm, offer), 0);
     }
 
     public void c_OfferChanger(int offer)
@@ -291,7 +287,7 @@ public class CoinflipScript : MonoBehaviour
     {
         if (active == true)
         {
-            coinflipList = handlerScript.gameSave.Where(o => c_SkinPrice(o) > 0).OrderByDescending(o => c_SkinPrice(o)).ToList();
+            coinflipList = handlerScript.gameSave.Where(o => c_SkinPrice(o) > 0).ToList();
             CoinflipcurrentPage = 0;
             CoinflipContractInventory.gameObject.SetActive(true);
             refreshcoinflipInventory();
@@ -306,7 +302,7 @@ public class CoinflipScript : MonoBehaviour
 
     public void refreshcoinflipInventory()
     {
-        coinflipList = coinflipList.Where(o => c_SkinPrice(o) > 0).OrderByDescending(o => c_SkinPrice(o)).ToList();
+        coinflipList = coinflipList.OrderByDescending(o => c_SkinPrice(o)).ToList();
 
         if (coinflipList.Count() == 0)
         {
