@@ -534,15 +534,8 @@ public partial class touchHandler : MonoBehaviour
 
     void spinFinish()
     {
-        //the item under the marker (the middle of the screen) wins
-        Transform winner = spinGameObjects[0];
-        foreach (Transform child in dropStrip.transform)
-        {
-            if (Math.Abs(child.position.x - Camera.main.transform.position.x) < Math.Abs(winner.position.x - Camera.main.transform.position.x))
-            {
-                winner = child;
-            }
-        }
+        //the item under the marker wins: the strip always stops on tile 24 of 27, as the jackpot's on tile 56 of 59
+        Transform winner = spinGameObjects[24];
         int id = int.Parse(winner.name);
         bool stattrak = false;
         foreach (Transform child in winner)
