@@ -1,6 +1,7 @@
 // The start: does Unity's part and no more. It builds the scene objects the scripts reach (one object per serialized
-// field, the tappable objects, the tile containers), attaches the components, fills the scripts' fields, loads the
-// scene and runs frames of virtual time driven by typed commands.
+// field, the tappable objects, the tile containers), puts each part under the panel or screen that the scripts show and
+// hide for it, attaches the components, fills the scripts' fields, loads the scene and runs frames of virtual time
+// driven by typed commands.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -34,6 +35,44 @@ public class Game
         { "CoinflipButtonRightGray", new[] { "CoinflipButtonRight" } }, { "InvSellGray", new[] { "InvSellButton" } },
         { "RouletteSpinGray", new[] { "RouletteSpinButton" } }, { "RouletteBackGray", new[] { "RouletteBackButton" } },
         { "RouletteBetGray", new[] { "RouletteRedButton", "RouletteGreenButton", "RouletteBlackButton" } } };
+    // The panels and screens that the scripts show and hide, each with the parts that sit on it only.
+    static readonly Dictionary<string, string> panels = new Dictionary<string, string> {
+        { "selectCase", "selectCaseCaseIcon selectCaseKeyIcon selectCaseIconHighlight" },
+        { "HeaderMain", "CasesText InventoryText ContractsText JackpotText headerPointer" },
+        { "HeaderProfile", "homeIcon OptionsText RanksText StatsText OptionsPointer" },
+        { "Page2", "PlayerAvatar PlayerName RankIcon RankText XPText XPBar InventoryTiles FadeLeft FadeRight InventoryInfoText InvValue InvBalanceText PageText ItemsText FilterQualityMain FilterQualityMain1 FilterQualityMain2 FilterDropdown0 FilterDropdown1 FilterDropdown2 InventoryDetails" },
+        { "InventoryDetails", "InvSellButton InvSellGray InvRemoveButton invX InvSellCantSell InvSellGem InvSellNumber InvSellText ItemName ItemPicture ItemStripe QualityText TypeText PriceText CaseName" },
+        { "Page4", "ProfilePage RanksPage StatsPage" },
+        { "ProfilePage", "ChangeNickname ChangeNicknameTip NameChangeStripe NamechangeConfirm AvatarTiles ChangeAvatarLeft ChangeAvatarRight" },
+        { "StatsPage", "StatsButton StatsMain" },
+        { "StatsMain", "LabelCases LabelSkins LabelGambling Stats CasesTab SkinsTab GamblingTab" },
+        { "CasesTab", string.Join(" ", Enumerable.Range(0, 36).Select(i => "t_CasesText" + i)) },
+        { "SkinsTab", string.Join(" ", Enumerable.Range(0, 18).Select(i => "t_SkinsText" + i)) },
+        { "GamblingTab", string.Join(" ", Enumerable.Range(0, 18).Select(i => "t_GamblingText" + i)) },
+        { "ContractMenu", "menu0 menu1 menu2 menu3 menu4 menu5 menu6 menu7 menu8" },
+        { "ContractInventory", "ContractFadeLeft ContractFadeRight ConInvInfoText" },
+        { "ContractTiles", "cButtonLeft cButtonLeftGray cButtonRight cButtonRightGray ContractsInfoText cWinScreen" },
+        { "cWinScreen", "ContractMiddle" },
+        { "GamblingMenu", "JackpotButton CoinflipButton RouletteButton ShopButton" },
+        { "Jackpot", "JackpotBox JackpotStar JackpotSelect JackpotStarting JackpotRunning JackpotEnded JackpotCoinflip" },
+        { "JackpotBox", "JackpotButtonPanel JackpotItemList JackpotBackgroundCollider" },
+        { "JackpotSelect", "JackpotContractInventory JackpotTiles JackpotButtonLeft JackpotButtonLeftGray JackpotButtonRight JackpotButtonRightGray JackpotFadeLeft JackpotFadeRight JackpotInvInfoText JackpotInfoText" },
+        { "JackpotEnded", "JackpotConfirmButton" },
+        { "JackpotCoinflip", "CoinflipJackpotBackButton PlayRouletteButton" },
+        { "Coinflip", "CoinflipOffers c_JoinButton0 c_JoinButton1 c_JoinButton2 c_JoinButton3 c_JoinButton4 c_JoinButton5 CoinflipCreateButton JackpotCoinflipButton co_Confirm co_CSelect CoinflipMain" },
+        { "co_Confirm", "CoinflipOfferJoinButton CoinflipOfferLeaveButton" },
+        { "co_CSelect", "CoinflipContractInventory CoinflipTiles CoinflipButtonLeft CoinflipButtonRight CoinflipButtonRightGray CoinflipFadeLeft CoinflipFadeRight CoinflipInvInfoText CoinflipTotalText" },
+        { "CoinflipMain", "CoinflipSideSelect CoinflipMainGame CoinflipMainDetails" },
+        { "CoinflipSideSelect", "CoinCTIcon CoinTIcon CoinCTIconHighlight CoinTIconHighlight CoinflipSideAcceptButton CoinflipSideLeaveButton" },
+        { "CoinflipMainGame", "CoinflipMainCT CoinflipMainT CoinflipTriggerCT CoinflipTriggerT CoinflipMainStartBox CoinflipMainStarted CoinflipMainResult CoinflipMainConfirmButton CoinflipMainLeaveButton" },
+        { "CoinflipMainStartBox", "CoinflipMainStartButton" },
+        { "CoinflipMainStarted", "CoinflipCoinCT CoinflipCoinT" },
+        { "CoinflipMainDetails", "CoinflipMainDetailsButton" },
+        { "RouletteMain", "RouletteBet RouletteSpinButton RouletteSpinGray Roulette10 Roulette100 Roulette1000 Roulette1/2 Roulettex2 RouletteMax RouletteClear RouletteRedButton RouletteGreenButton RouletteBlackButton RouletteBetGray RouletteBackButton RouletteBackGray" },
+        { "ShopMenu", "WeaponsLabel KnivesLabel WeaponShop KnivesShop ShopBlock ShopBlockLevel ShopCasinoBack" },
+        { "ShopSkin", "ShopSkinTiles ChangeShopPageLeft ChangeShopPageRight ShopBackButton" },
+        { "ShopBuy", "ShopBuyQuality ShopBuyBackButton BuyConfirm" },
+        { "BuyConfirm", "BuyConfirmYes BuyConfirmNo" } };
     static readonly string[] tileParts = { "itemName", "itemNameShadow", "itemSkin", "itemSkinShadow", "itemQuality", "itemPrice", "itemPriceShadow", "itemPic", "itemRarity" };
     // Objects that only sit inside the case chooser overlay.
     static readonly string[] chooser = Enumerable.Range(1, 22).Select(i => "case" + i).Concat(Enumerable.Range(1, 4).Select(i => "spec" + i))
@@ -150,7 +189,18 @@ public class Game
             if (overlay.Key.EndsWith("Gray") && gray.GetComponent<ButtonFader>() == null)
                 gray.AddComponent<ButtonFader>();
         }
-        foreach (string hidden in new[] { "fade", "winScreen", "smallSeal", "bigSeal", "InventoryDetails", "BuyConfirm", "co_Confirm", "CoinflipMain", "cWinScreen", "csmallSeal", "cbigSeal" })
+        foreach (var panel in panels)
+            foreach (string part in panel.Value.Split(' '))
+            {
+                Transform t = Obj(part).transform;
+                Vector3 place = t.position;
+                t.SetParent(Obj(panel.Key).transform);
+                t.position = place;
+            }
+        // What the game doesn't show at start.
+        foreach (string hidden in new[] { "fade", "winScreen", "smallSeal", "bigSeal", "InventoryDetails", "BuyConfirm", "co_Confirm", "CoinflipMain", "cWinScreen", "csmallSeal", "cbigSeal",
+            "Notification", "HeaderProfile", "Page2", "Page4", "RanksPage", "StatsPage", "ContractMenu", "ContractInventory", "ContractTiles", "GamblingMenu",
+            "Jackpot", "JackpotSelect", "JackpotStarting", "JackpotRunning", "JackpotEnded", "Coinflip", "RouletteMain", "ShopMenu", "ShopSkin", "ShopBuy" })
             Obj(hidden).SetActive(false);
     }
 

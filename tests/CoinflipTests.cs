@@ -8,7 +8,7 @@ public class CoinflipTests
     {
         Scene s = new Scene(seed);
         saveInfo first = s.Give(96, 0), second = s.Give(88, 2);
-        s.Do("tap CoinflipButton", "tap c_JoinButton2");
+        s.Do("tap JackpotText", "tap CoinflipButton", "tap c_JoinButton2");
         botSkins = s.th.c_CflipWeapons[2].Count;
         CoinflipOffer offer = s.th.c_CflipPlayers[2];
         s.Do("tap CoinflipOfferJoinButton", "tap CoinflipContractInventory/0", "tap CoinflipContractInventory/0", "tap CoinflipTiles/1", "tap CoinflipButtonRight");
@@ -48,7 +48,7 @@ public class CoinflipTests
     {
         Scene s = new Scene(3);
         s.Give(96, 0);
-        s.Do("tap CoinflipButton", "tap CoinflipCreateButton", "tap CoinflipContractInventory/0", "tap CoinflipButtonRight");
+        s.Do("tap JackpotText", "tap CoinflipButton", "tap CoinflipCreateButton", "tap CoinflipContractInventory/0", "tap CoinflipButtonRight");
         Assert.Equal("nothing to tap at CoinflipSideAcceptButton\n", s.Do("tap CoinflipSideAcceptButton"));
         s.Do("tap CoinTIcon", "tap CoinflipSideAcceptButton", "tap CoinflipMainStartButton", "wait 8");
         Assert.True(s.game.coinflip.CoinflipPlayerSide);

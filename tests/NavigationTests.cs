@@ -99,4 +99,17 @@ public class NavigationTests
         Assert.Equal(new Vector3(0, 0, -10), Cam());
         Assert.Equal(1f, GameObject.Find("InventoryText").GetComponent<TextMesh>().color.r);
     }
+
+    [Fact]
+    public void AHiddenPanelsButtonsCantBeTapped()
+    {
+        Scene s = new Scene();
+        s.th.p_currentGem = 100000;
+        Assert.Equal("not on screen: PlayerAvatar\n", s.Do("tap PlayerAvatar"));
+        s.Do("tap JackpotText", "tap ShopButton", "tap shopcase1", "tap ShopSkinTiles/95", "tap quality1", "tap BuyConfirmYes");
+        int gems = s.th.p_currentGem;
+        Assert.Equal("not on screen: BuyConfirmYes\n", s.Do("tap BuyConfirmYes"));
+        Assert.Equal(gems, s.th.p_currentGem);
+        Assert.Single(s.th.gameSave);
+    }
 }

@@ -47,7 +47,7 @@ public class ProfileTests
     public void NicknameMustNotBeEmptyAndIsCutAt16()
     {
         Scene s = new Scene();
-        s.Do("wait 3", "tap PlayerAvatar", "tap NameChangeStripe", "type ");
+        s.Do("wait 3", "tap InventoryText", "tap PlayerAvatar", "tap NameChangeStripe", "type ");
         Assert.Equal("Type new nickname (max 16 characters)", s.Text("ChangeNicknameTip"));
         s.Do("enter", "tap NamechangeConfirm");
         Assert.Equal("Player", s.th.p_nickname);
@@ -62,7 +62,7 @@ public class ProfileTests
         s.th.s_totalTime = 1501;
         s.th.s_totalRare = 2;
         s.th.s_totalJackpotearn = 12.5;
-        s.Do("wait 3", "tap PlayerAvatar", "tap RanksText");
+        s.Do("wait 3", "tap InventoryText", "tap PlayerAvatar", "tap RanksText");
         Assert.True(s.Active("RanksPage"));
         Assert.False(s.Active("ProfilePage"));
         s.th.s_totalOpened[21] = 5;

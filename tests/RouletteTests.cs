@@ -47,7 +47,7 @@ public class RouletteTests
     {
         Scene s = new Scene();
         s.th.p_currentGem = 1000000;
-        Assert.Equal("", s.Do("tap PlayRouletteButton"));
+        Assert.Equal("", s.Do("tap JackpotText", "tap JackpotButton", "tap PlayRouletteButton"));
         Assert.Equal("Your bet (10 - 100000)", s.Text("RouletteBetText"));
         Assert.Equal("", s.Do("tap RouletteBet", "type 500000", "enter"));
         Assert.Equal("100,000", s.Text("RouletteBetText"));

@@ -105,12 +105,12 @@ public class ShopTests
         Assert.Equal(10, s.th.p_currentGem);
         Assert.True(s.Active("ShopBlock"));
         string blockedCases = s.Do("tap shopcase1");
-        s.Do("tap ShopButton", "tap KnivesLabel");
+        s.Do("tap KnivesLabel");
         Assert.True(s.Active("ShopBlockLevel"));
         Assert.False(s.Active("ShopBlock"));
         string lockedKnives = s.Do("tap knifeshop1");
         s.th.p_currentLevel = 17;
-        s.Do("tap ShopButton", "tap KnivesLabel");
+        s.Do("tap KnivesLabel");
         Assert.False(s.Active("ShopBlockLevel"));
         Assert.True(s.Active("ShopBlock"));
         Assert.Equal(("covered by ShopBlock\n", "covered by ShopBlockLevel\n"), (blockedCases, lockedKnives));
