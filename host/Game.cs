@@ -191,12 +191,7 @@ public class Game
         }
         foreach (var panel in panels)
             foreach (string part in panel.Value.Split(' '))
-            {
-                Transform t = Obj(part).transform;
-                Vector3 place = t.position;
-                t.SetParent(Obj(panel.Key).transform);
-                t.position = place;
-            }
+                Obj(part).transform.SetParent(Obj(panel.Key).transform);
         // What the game doesn't show at start.
         foreach (string hidden in new[] { "fade", "winScreen", "smallSeal", "bigSeal", "InventoryDetails", "BuyConfirm", "co_Confirm", "CoinflipMain", "cWinScreen", "csmallSeal", "cbigSeal",
             "Notification", "HeaderProfile", "Page2", "Page4", "RanksPage", "StatsPage", "ContractMenu", "ContractInventory", "ContractTiles", "GamblingMenu",

@@ -32,10 +32,10 @@ public class CaseTests
         Scene s = new Scene(5);
         s.Do("tap selectCaseCaseIcon", "tap case1", "tap startButton", "wait 1", "tap InventoryText", "tap PlayerAvatar", "wait 9");
         Assert.Equal(new Vector3(10, 10, -9), Camera.main.transform.position);
-        Transform marked = GameObject.Find("dropStrip").GetComponentsInChildren<Transform>(true).Where(t => t.parent != null && t.parent.name == "dropStrip")
-            .OrderBy(t => System.Math.Abs(t.position.x)).First();
-        Assert.Equal(int.Parse(marked.name), Assert.Single(s.th.gameSave).id);
-        Assert.Equal("MP7 | Skulls", s.Field<itemsDatabase2>(s.th, "itemz").WeaponsDatabase[s.th.gameSave[0].id].name);
+        Transform marked = GameObject.Find("dropStrip").transform.Cast<Transform>().OrderBy(t => System.Math.Abs(t.position.x)).First();
+        int won = Assert.Single(s.th.gameSave).id;
+        Assert.Equal(int.Parse(marked.name), won);
+        Assert.Equal("MP7 | Skulls", s.Field<itemsDatabase2>(s.th, "itemz").WeaponsDatabase[won].name);
     }
 
     [Fact]

@@ -111,13 +111,16 @@ namespace UnityEngine
         public Quaternion localRotation { get; set; }
         public Vector3 localScale { get; set; } = new Vector3(1, 1, 1);
 
+        // As Unity's SetParent(parent): the world position stays.
         public void SetParent(Transform p)
         {
+            Vector3 world = position;
             if (parent != null)
                 parent.children.Remove(this);
             parent = p;
             if (p != null)
                 p.children.Add(this);
+            position = world;
         }
 
         // World position: the parents' positions added up (the scripts never rotate or scale a parent of a moved child).
