@@ -4,9 +4,10 @@ using Xunit;
 public class JackpotTests
 {
     // Stakes two skins, takes one back, starts and waits for the pot of 50 to spin out.
-    static Scene Round(int seed, out saveInfo staked, out saveInfo kept)
+    static Scene Round(int seed, out saveInfo staked, out saveInfo kept, string nickname = "Player")
     {
         Scene s = new Scene(seed);
+        s.th.p_nickname = nickname;
         saveInfo first = s.Give(96, 0), second = s.Give(88, 2);
         s.Do("tap JackpotText", "tap JackpotButton", "tap JackpotAddButton", "tap JackpotContractInventory/0", "tap JackpotContractInventory/0", "tap JackpotTiles/1");
         staked = Assert.Single(s.th.contractSelectedItems);
@@ -45,5 +46,11 @@ public class JackpotTests
         Assert.Equal(1, s.th.s_totalJackpotlose);
         Assert.Equal(s.Field<prices>(s.th, "pricez").PricesDatabase[staked.id].p_price[4 - staked.worn], s.th.s_totalJackpotlost);
         Assert.Contains(s.th.s_totalJackpotlost.ToString("F"), s.Text("JackpotEndedText"));
+
+        // the same round, with the player named as the bot that takes the pot, is still lost
+        string bot = s.Field<UnityEngine.TextMesh[]>(s.game.jackpot, "jackpotSpinitemName")[56].text;
+        Scene named = Round(1, out staked, out kept, bot);
+        Assert.Equal("LOSE", named.Text("JackpotSkinsAmount"));
+        Assert.Equal(kept.uniqueid, Assert.Single(named.th.gameSave).uniqueid);
     }
 }

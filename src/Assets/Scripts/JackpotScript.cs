@@ -234,11 +234,13 @@ public class JackpotScript : MonoBehaviour
 
             jackpotPlayersChances[jackpotPlayersChances.Count - 1] = jackpotPlayersChances[jackpotPlayersChances.Count - 1] + chance;
 
+            bool playerWon = false; //tile 56, under the marker, is the player's own; a bot may carry the same nickname
             for (int i = 0; i < jackpotSpinGameObjectz.Length; i++)
             {
                 double playerChancee = UnityEngine.Random.Range(0, 100);
                 if (playerChancee < playerChances)
                 {
+                    playerWon = playerWon || i == 56;
                     jackpotSpinitemName[i].text = handlerScript.p_nickname;
                     jackpotSpinitemRarity[i].color = c_buttongreen;
                     jackpotSpinitemPic[i].sprite = handlerScript.dictSprites[handlerScript.p_currentAvatar.ToString()];
@@ -261,7 +263,7 @@ public class JackpotScript : MonoBehaviour
                 }
             }
 
-            if (jackpotSpinitemName[56].text == handlerScript.p_nickname)
+            if (playerWon)
             {
                 handlerScript.JackpotWon();
             }
@@ -278,7 +280,7 @@ public class JackpotScript : MonoBehaviour
                     JackpotWheel.SetActive(false);
                     JackpotStar.SetActive(true);
 
-                    if (jackpotSpinitemName[56].text == handlerScript.p_nickname)
+                    if (playerWon)
                     {
                         handlerScript.PlayBragSound();
                         handlerScript.unbox6.GetComponent<AudioSource>().Play();
