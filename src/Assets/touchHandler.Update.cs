@@ -408,12 +408,12 @@ public partial class touchHandler : MonoBehaviour {
 								while (rrr5[tempgg1] == false) {
 									tempgg1 = UnityEngine.Random.Range (0, 30);
 								}
-								RouletteNextBetList[tempgg1] = (int)UnityEngine.Random.Range(8, 15);
+								RouletteNextBetList[tempgg1] = UnityEngine.Random.Range(8, 15);
 								rrr5[tempgg1] = false;
 							}
 							for (int i = 0; i < 30; i++) {
 								if (rrr5[i] == true)
-									RouletteNextBetList[i] = (int)UnityEngine.Random.Range(1, 8);
+									RouletteNextBetList[i] = UnityEngine.Random.Range(1, 8);
 							}
 
 							rrr5.Clear();
@@ -1887,7 +1887,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "shopcase1")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == (int)0 orderby weapons.quality descending select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == 0 orderby weapons.quality descending select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -1899,7 +1899,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "shopcase2")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == (int)5 orderby weapons.quality descending select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == 5 orderby weapons.quality descending select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -1911,7 +1911,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "shopcase3")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == (int)1 orderby weapons.quality descending select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == 1 orderby weapons.quality descending select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -1923,7 +1923,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "shopcase4")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == (int)10 orderby weapons.quality descending select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == 10 orderby weapons.quality descending select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -1935,7 +1935,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "shopcase5")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == (int)14 orderby weapons.quality descending select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == 14 orderby weapons.quality descending select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -1947,7 +1947,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "shopcase6")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == (int)6 orderby weapons.quality descending select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == 6 orderby weapons.quality descending select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -1959,7 +1959,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "shopcase7")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == (int)2 orderby weapons.quality descending select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == 2 orderby weapons.quality descending select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -1971,7 +1971,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "shopcase8")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == (int)12 orderby weapons.quality descending select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == 12 orderby weapons.quality descending select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -1983,7 +1983,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "shopcase9")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == (int)9 orderby weapons.quality descending select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == 9 orderby weapons.quality descending select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -1995,7 +1995,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "shopcase10")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == (int)11 orderby weapons.quality descending select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == 11 orderby weapons.quality descending select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -2007,7 +2007,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "shopcase11")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == (int)7 orderby weapons.quality descending select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == 7 orderby weapons.quality descending select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -2019,7 +2019,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "shopcase12")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == (int)13 orderby weapons.quality descending select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == 13 orderby weapons.quality descending select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -2031,7 +2031,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "shopcase13")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == (int)3 orderby weapons.quality descending select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == 3 orderby weapons.quality descending select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -2043,7 +2043,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "shopcase14")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == (int)4 orderby weapons.quality descending select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == 4 orderby weapons.quality descending select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -2055,7 +2055,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "shopcase15")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == (int)8 orderby weapons.quality descending select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == 8 orderby weapons.quality descending select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -2067,7 +2067,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "shopcase16")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == (int)22 orderby weapons.quality descending select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == 22 orderby weapons.quality descending select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -2079,7 +2079,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "shopcase17")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == (int)24 orderby weapons.quality descending select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == 24 orderby weapons.quality descending select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -2091,7 +2091,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "shopcase18")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == (int)31 orderby weapons.quality descending select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == 31 orderby weapons.quality descending select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -2103,7 +2103,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "shopcase19")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == (int)32 orderby weapons.quality descending select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == 32 orderby weapons.quality descending select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -2115,7 +2115,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "shopcase20")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == (int)33 orderby weapons.quality descending select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == 33 orderby weapons.quality descending select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -2127,7 +2127,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "shopcase21")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == (int)34 orderby weapons.quality descending select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == 34 orderby weapons.quality descending select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -2139,7 +2139,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "shopcase22")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == (int)37 orderby weapons.quality descending select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == 37 orderby weapons.quality descending select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -2151,7 +2151,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "shopsouvenir1")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == (int)15 orderby weapons.quality descending select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == 15 orderby weapons.quality descending select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -2163,7 +2163,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "shopsouvenir2")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == (int)16 orderby weapons.quality descending select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == 16 orderby weapons.quality descending select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -2175,7 +2175,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "shopsouvenir3")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == (int)17 orderby weapons.quality descending select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == 17 orderby weapons.quality descending select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -2187,7 +2187,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "shopsouvenir4")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == (int)18 orderby weapons.quality descending select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == 18 orderby weapons.quality descending select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -2199,7 +2199,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "shopsouvenir5")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == (int)19 orderby weapons.quality descending select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == 19 orderby weapons.quality descending select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -2211,7 +2211,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "shopsouvenir6")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == (int)20 orderby weapons.quality descending select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == 20 orderby weapons.quality descending select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -2223,7 +2223,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "shopsouvenir7")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == (int)21 orderby weapons.quality descending select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == 21 orderby weapons.quality descending select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -2235,7 +2235,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "shopspec1")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == (int)23 orderby weapons.quality descending select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == 23 orderby weapons.quality descending select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -2247,7 +2247,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "shopspec2")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == (int)30 orderby weapons.quality descending select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == 30 orderby weapons.quality descending select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -2259,7 +2259,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "shopspec3")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == (int)35 orderby weapons.quality descending select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == 35 orderby weapons.quality descending select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -2271,7 +2271,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "shopspec4")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == (int)36 orderby weapons.quality descending select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.crate == 36 orderby weapons.quality descending select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -2283,7 +2283,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "knifeshop1")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.quality == (int)6 &&  weapons.name.Contains("Bayonet |") && !weapons.name.Contains("M9 Bayonet |") orderby weapons.name select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.quality == 6 &&  weapons.name.Contains("Bayonet |") && !weapons.name.Contains("M9 Bayonet |") orderby weapons.name select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -2295,7 +2295,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "knifeshop2")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.quality == (int)6 &&  weapons.name.Contains("Bowie |") orderby weapons.name select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.quality == 6 &&  weapons.name.Contains("Bowie |") orderby weapons.name select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -2307,7 +2307,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "knifeshop3")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.quality == (int)6 &&  weapons.name.Contains("Butterfly |") orderby weapons.name select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.quality == 6 &&  weapons.name.Contains("Butterfly |") orderby weapons.name select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -2319,7 +2319,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "knifeshop4")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.quality == (int)6 &&  weapons.name.Contains("Falchion |") orderby weapons.name select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.quality == 6 &&  weapons.name.Contains("Falchion |") orderby weapons.name select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -2331,7 +2331,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "knifeshop5")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.quality == (int)6 &&  weapons.name.Contains("Flip Knife |") orderby weapons.name select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.quality == 6 &&  weapons.name.Contains("Flip Knife |") orderby weapons.name select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -2343,7 +2343,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "knifeshop6")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.quality == (int)6 &&  weapons.name.Contains("Gut Knife |") orderby weapons.name select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.quality == 6 &&  weapons.name.Contains("Gut Knife |") orderby weapons.name select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -2355,7 +2355,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "knifeshop7")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.quality == (int)6 &&  weapons.name.Contains("Huntsman |") orderby weapons.name select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.quality == 6 &&  weapons.name.Contains("Huntsman |") orderby weapons.name select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -2367,7 +2367,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "knifeshop8")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.quality == (int)6 &&  weapons.name.Contains("Karambit |") orderby weapons.name select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.quality == 6 &&  weapons.name.Contains("Karambit |") orderby weapons.name select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -2379,7 +2379,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "knifeshop9")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.quality == (int)6 &&  weapons.name.Contains("M9 Bayonet |") orderby weapons.name select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.quality == 6 &&  weapons.name.Contains("M9 Bayonet |") orderby weapons.name select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
@@ -2391,7 +2391,7 @@ public partial class touchHandler : MonoBehaviour {
 					}
 					else if(hit.transform.gameObject.name == "knifeshop10")
 					{
-						var q = from weapons in itemz.WeaponsDatabase where weapons.quality == (int)6 &&  weapons.name.Contains("S. Daggers |") orderby weapons.name select weapons.id;
+						var q = from weapons in itemz.WeaponsDatabase where weapons.quality == 6 &&  weapons.name.Contains("S. Daggers |") orderby weapons.name select weapons.id;
 						ShopItemList = q.ToList<int>();
 						ShopSkinPage = 0;
 						RefreshShopSkin();
