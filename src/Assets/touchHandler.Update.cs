@@ -195,15 +195,14 @@ public partial class touchHandler : MonoBehaviour {
 						RefreshAvatars ();
 					} else if (hit.transform.gameObject.tag == "avtrTile") {
 						bclick1.Play ();
-						int myint = int.Parse (hit.transform.gameObject.name);
-						p_currentAvatar = myint;
+						p_currentAvatar = int.Parse (hit.transform.gameObject.name);
 						RefreshAvatars ();
 					}
 // Inventory Tiles
 					if (hit.transform.gameObject.tag == "invTile") {
 						bclick1.Play ();
 						selectedItem = int.Parse (hit.transform.gameObject.name);
-						string[] text1 = {"Factory New",
+						string[] wornNames = {"Factory New",
 							"Minimal-Wear",
 							"Field-Tested",
 							"Well-Worn",
@@ -214,7 +213,7 @@ public partial class touchHandler : MonoBehaviour {
 							"Well-Worn (Stattrak)",
 							"Battle-Scarred (Stattrak)"
 						};
-						string[] text2 = {"Pistol",
+						string[] typeNames = {"Pistol",
 							"Rifle",
 							"Sniper rifle",
 							"Submachine gun",
@@ -222,7 +221,7 @@ public partial class touchHandler : MonoBehaviour {
 							"Machine gun",
 							"Knife",
 							"Gloves"};
-						string[] text3 = {"Case Simulator 2",		//1
+						string[] collectionNames = {"Case Simulator 2",		//1
 							"Case Simulator 2",						//2
 							"Case Simulator 2",						//3
 							"Case Simulator 2",						//4
@@ -303,12 +302,12 @@ public partial class touchHandler : MonoBehaviour {
 						ItemName.text = itemz.WeaponsDatabase[current.id].name;
 						Debug.Log (current.worn);
 						if (current.stattrak == true) {
-							QualityText.text = text1[current.worn + 5];
+							QualityText.text = wornNames[current.worn + 5];
 						} else {
-							QualityText.text = text1[current.worn];
+							QualityText.text = wornNames[current.worn];
 						}
 						if (itemz.WeaponsDatabase [current.id].type >= 1 && itemz.WeaponsDatabase [current.id].type <= 8) {
-							TypeText.text = text2 [itemz.WeaponsDatabase [current.id].type - 1];
+							TypeText.text = typeNames [itemz.WeaponsDatabase [current.id].type - 1];
 						} else {
 							TypeText.text = "n/a";
 						}
@@ -340,7 +339,7 @@ public partial class touchHandler : MonoBehaviour {
 							InvSellText.SetActive(false);
 						}
 						if (itemz.WeaponsDatabase [current.id].collection >= 5 && itemz.WeaponsDatabase [current.id].collection <= 100) {
-							CaseName.text = text3 [itemz.WeaponsDatabase [current.id].collection];
+							CaseName.text = collectionNames [itemz.WeaponsDatabase [current.id].collection];
 						} else {
 							CaseName.text = "Case Simulator 2";
 						}
@@ -388,51 +387,51 @@ public partial class touchHandler : MonoBehaviour {
 							});
 						}
 						if (RouletteNextBetList.Count == 0) {
-							List<bool> rrr5 = new List<bool> ();
+							List<bool> freeSlots = new List<bool> ();
 							for (int i = 0; i < 30; i++) {
 								RouletteNextBetList.Add (-1);
-								rrr5.Add(true);
+								freeSlots.Add(true);
 							}
-							int tempG = UnityEngine.Random.Range (1, 3);
-							int tempR = (int)UnityEngine.Random.Range ((30-tempG) * 0.45f, (30-tempG) * 0.55f);
-							for (int i = 0; i < tempG; i++) {
-								int tempgg1 = UnityEngine.Random.Range (0, 30);
-								while (rrr5[tempgg1] == false) {
-									tempgg1 = UnityEngine.Random.Range (0, 30);
+							int greens = UnityEngine.Random.Range (1, 3);
+							int reds = (int)UnityEngine.Random.Range ((30-greens) * 0.45f, (30-greens) * 0.55f);
+							for (int i = 0; i < greens; i++) {
+								int slot = UnityEngine.Random.Range (0, 30);
+								while (freeSlots[slot] == false) {
+									slot = UnityEngine.Random.Range (0, 30);
 								}
-								RouletteNextBetList[tempgg1] = 0;
-								rrr5[tempgg1] = false;
+								RouletteNextBetList[slot] = 0;
+								freeSlots[slot] = false;
 							}
-							for (int i = 0; i < tempR; i++) {
-								int tempgg1 = UnityEngine.Random.Range (0, 30);
-								while (rrr5[tempgg1] == false) {
-									tempgg1 = UnityEngine.Random.Range (0, 30);
+							for (int i = 0; i < reds; i++) {
+								int slot = UnityEngine.Random.Range (0, 30);
+								while (freeSlots[slot] == false) {
+									slot = UnityEngine.Random.Range (0, 30);
 								}
-								RouletteNextBetList[tempgg1] = UnityEngine.Random.Range(8, 15);
-								rrr5[tempgg1] = false;
+								RouletteNextBetList[slot] = UnityEngine.Random.Range(8, 15);
+								freeSlots[slot] = false;
 							}
 							for (int i = 0; i < 30; i++) {
-								if (rrr5[i] == true)
+								if (freeSlots[i] == true)
 									RouletteNextBetList[i] = UnityEngine.Random.Range(1, 8);
 							}
 
-							rrr5.Clear();
-							Debug.Log("Green: " + tempG + ", Red: " + tempR);
+							freeSlots.Clear();
+							Debug.Log("Green: " + greens + ", Red: " + reds);
 						}
-						int rrr1 = -1;
+						int pick = -1;
 						int number = -1;
-						rrr1 = UnityEngine.Random.Range (0, RouletteNextBetList.Count());
+						pick = UnityEngine.Random.Range (0, RouletteNextBetList.Count());
 						for (int i = 0; i < RouletteConvertNumber.Length; i++) {
-							if (RouletteConvertNumber[i] == RouletteNextBetList [rrr1]) {
+							if (RouletteConvertNumber[i] == RouletteNextBetList [pick]) {
 								number = i;
 							}
 						}
-						Debug.Log("Bet list: " + RouletteNextBetList [rrr1] + ", Number: " + number);
+						Debug.Log("Bet list: " + RouletteNextBetList [pick] + ", Number: " + number);
 						RouletteWheel.transform.DOLocalMoveX(-36.47f+UnityEngine.Random.Range(-0.07f,-0.58f)+(number * -0.63733315f), 9, false).SetEase(Ease.OutCubic).OnComplete(()=> {
 							RouletteFinish(RouletteConvertNumber[number]);
 						});
 
-						RouletteNextBetList.RemoveAt (rrr1);
+						RouletteNextBetList.RemoveAt (pick);
 						RouletteBackGray.gameObject.SetActive(true);
 						DisableMenu(true);
 						lockedBetRed = currentBetRed;
@@ -449,9 +448,9 @@ public partial class touchHandler : MonoBehaviour {
 						{
 							no1.Play();
 							RouletteBalanceNumber.color = new Color32(255, 0, 0, 255);
-							int temp100 = 0;
+							int tick = 0;
 							changeColorTween.Kill();
-							changeColorTween = DOTween.To(()=> temp100, x=> temp100 = x, temp100+1, 0.5f).OnComplete(()=> {
+							changeColorTween = DOTween.To(()=> tick, x=> tick = x, tick+1, 0.5f).OnComplete(()=> {
 								RouletteBalanceNumber.color = new Color32(255, 255, 255, 255);
 							});
 						}
@@ -468,9 +467,9 @@ public partial class touchHandler : MonoBehaviour {
 						{
 							no1.Play();
 							RouletteBalanceNumber.color = new Color32(255, 0, 0, 255);
-							int temp100 = 0;
+							int tick = 0;
 							changeColorTween.Kill();
-							changeColorTween = DOTween.To(()=> temp100, x=> temp100 = x, temp100+1, 0.5f).OnComplete(()=> {
+							changeColorTween = DOTween.To(()=> tick, x=> tick = x, tick+1, 0.5f).OnComplete(()=> {
 								RouletteBalanceNumber.color = new Color32(255, 255, 255, 255);
 							});
 						}
@@ -487,9 +486,9 @@ public partial class touchHandler : MonoBehaviour {
 						{
 							no1.Play();
 							RouletteBalanceNumber.color = new Color32(255, 0, 0, 255);
-							int temp100 = 0;
+							int tick = 0;
 							changeColorTween.Kill();
-							changeColorTween = DOTween.To(()=> temp100, x=> temp100 = x, temp100+1, 0.5f).OnComplete(()=> {
+							changeColorTween = DOTween.To(()=> tick, x=> tick = x, tick+1, 0.5f).OnComplete(()=> {
 								RouletteBalanceNumber.color = new Color32(255, 255, 255, 255);
 							});
 						}
@@ -512,9 +511,9 @@ public partial class touchHandler : MonoBehaviour {
 						{
 							no1.Play();
 							RouletteBalanceNumber.color = new Color32(255, 0, 0, 255);
-							int temp100 = 0;
+							int tick = 0;
 							changeColorTween.Kill();
-							changeColorTween = DOTween.To(()=> temp100, x=> temp100 = x, temp100+1, 0.5f).OnComplete(()=> {
+							changeColorTween = DOTween.To(()=> tick, x=> tick = x, tick+1, 0.5f).OnComplete(()=> {
 								RouletteBalanceNumber.color = new Color32(255, 255, 255, 255);
 							});
 						}
@@ -560,9 +559,9 @@ public partial class touchHandler : MonoBehaviour {
 							{
 								no1.Play();
 								RouletteBalanceNumber.color = new Color32(255, 0, 0, 255);
-								int temp100 = 0;
+								int tick = 0;
 								changeColorTween.Kill();
-								changeColorTween = DOTween.To(()=> temp100, x=> temp100 = x, temp100+1, 0.5f).OnComplete(()=> {
+								changeColorTween = DOTween.To(()=> tick, x=> tick = x, tick+1, 0.5f).OnComplete(()=> {
 									RouletteBalanceNumber.color = new Color32(255, 255, 255, 255);
 								});
 							}
@@ -588,9 +587,9 @@ public partial class touchHandler : MonoBehaviour {
 							{
 								no1.Play();
 								RouletteBalanceNumber.color = new Color32(255, 0, 0, 255);
-								int temp100 = 0;
+								int tick = 0;
 								changeColorTween.Kill();
-								changeColorTween = DOTween.To(()=> temp100, x=> temp100 = x, temp100+1, 0.5f).OnComplete(()=> {
+								changeColorTween = DOTween.To(()=> tick, x=> tick = x, tick+1, 0.5f).OnComplete(()=> {
 									RouletteBalanceNumber.color = new Color32(255, 255, 255, 255);
 								});
 							}
@@ -616,9 +615,9 @@ public partial class touchHandler : MonoBehaviour {
 							{
 								no1.Play();
 								RouletteBalanceNumber.color = new Color32(255, 0, 0, 255);
-								int temp100 = 0;
+								int tick = 0;
 								changeColorTween.Kill();
-								changeColorTween = DOTween.To(()=> temp100, x=> temp100 = x, temp100+1, 0.5f).OnComplete(()=> {
+								changeColorTween = DOTween.To(()=> tick, x=> tick = x, tick+1, 0.5f).OnComplete(()=> {
 									RouletteBalanceNumber.color = new Color32(255, 255, 255, 255);
 								});
 							}
@@ -1350,38 +1349,38 @@ public partial class touchHandler : MonoBehaviour {
 						rnd = UnityEngine.Random.Range(0, q.Count());
 						openedCases++;
 						s_totalSkins++;
-						int cc2 = cList[rnd].quality;
-						if(cc2 == 0)
+						int quality = cList[rnd].quality;
+						if(quality == 0)
 						{
 							AddXP(3);
 							s_totalWhite++;
 						}
-						else if(cc2 == 1)
+						else if(quality == 1)
 						{
 							AddXP(4);
 							s_totalLightb++;
 						}
-						else if(cc2 == 2)
+						else if(quality == 2)
 						{
 							AddXP(5);
 							s_totalBlue++;
 						}
-						else if(cc2 == 3)
+						else if(quality == 3)
 						{
 							AddXP(7);
 							s_totalViolet++;
 						}
-						else if(cc2 == 4)
+						else if(quality == 4)
 						{
 							AddXP(7);
 							s_totalPink++;
 						}
-						else if(cc2 == 5)
+						else if(quality == 5)
 						{
 							AddXP(10);
 							s_totalRed++;
 						}
-						else if(cc2 == 6)
+						else if(quality == 6)
 						{
 							AddXP(10);
 							s_totalRare++;
@@ -1394,8 +1393,8 @@ public partial class touchHandler : MonoBehaviour {
 						else
 							s_totalStattrakContract++;
 
-						int cc1 = UnityEngine.Random.Range (0, 5);
-						gameSave.Add(new saveInfo(openedCases, cList[rnd].id, cList[rnd].quality, cc1, contractStatTrak)); 
+						int worn = UnityEngine.Random.Range (0, 5);
+						gameSave.Add(new saveInfo(openedCases, cList[rnd].id, cList[rnd].quality, worn, contractStatTrak)); 
 						for (int i = 0; i < contractSelectedItems.Count; i++) {
 							gameSave.RemoveAt(FindWeaponIndex(contractSelectedItems[i]));
 						}
@@ -1405,43 +1404,43 @@ public partial class touchHandler : MonoBehaviour {
 						cbigSeal.SetActive(true);
 						cwinPic.GetComponent<SpriteRenderer>().sprite = dictSprites[itemz.WeaponsDatabase[cList[rnd].id].sprite];
 
-						int cc4 = 0;
+						int priceOffset = 0;
 						if (!contractStatTrak) {
 							cwinFooter.GetComponent<TextMesh> ().text = itemz.WeaponsDatabase [cList[rnd].id].name;
 							cwinFooterShadow.GetComponent<TextMesh> ().text = itemz.WeaponsDatabase [cList[rnd].id].name;
-							cc4 = 0;
+							priceOffset = 0;
 						} else {
-							string str0 = "StatTrak™ " + itemz.WeaponsDatabase [cList[rnd].id].name;
-							cwinFooter.GetComponent<TextMesh> ().text = str0;
-							cwinFooterShadow.GetComponent<TextMesh> ().text = str0;
-							cc4 = 5;
+							string statTrakName = "StatTrak™ " + itemz.WeaponsDatabase [cList[rnd].id].name;
+							cwinFooter.GetComponent<TextMesh> ().text = statTrakName;
+							cwinFooterShadow.GetComponent<TextMesh> ().text = statTrakName;
+							priceOffset = 5;
 						}
-						if (cc1 == 0) {
+						if (worn == 0) {
 							cwinWorn.GetComponent<TextMesh> ().text = "Factory New";
 							cwinWornShadow.GetComponent<TextMesh> ().text = "Factory New";
-						} else if (cc1 == 1) {
+						} else if (worn == 1) {
 							cwinWorn.GetComponent<TextMesh> ().text = "Minimal Wear";
 							cwinWornShadow.GetComponent<TextMesh> ().text = "Minimal Wear";
-						} else if (cc1 == 2) {
+						} else if (worn == 2) {
 							cwinWorn.GetComponent<TextMesh> ().text = "Field-Tested";
 							cwinWornShadow.GetComponent<TextMesh> ().text = "Field-Tested";
-						} else if (cc1 == 3) {
+						} else if (worn == 3) {
 							cwinWorn.GetComponent<TextMesh> ().text = "Well-Worn";
 							cwinWornShadow.GetComponent<TextMesh> ().text = "Well-Worn";
-						} else if (cc1 == 4) {
+						} else if (worn == 4) {
 							cwinWorn.GetComponent<TextMesh> ().text = "Battle-Scarred";
 							cwinWornShadow.GetComponent<TextMesh> ().text = "Battle-Scarred";
 						}
-						if (pricez.PricesDatabase [cList[rnd].id].p_price [cc4 + 4 - cc1] > 0) {
-							cwinWorn.GetComponent<TextMesh> ().text = cwinWorn.GetComponent<TextMesh> ().text + " - $" + pricez.PricesDatabase [cList[rnd].id].p_price [cc4 + 4 - cc1].ToString("F");
-							cwinWornShadow.GetComponent<TextMesh> ().text = cwinWornShadow.GetComponent<TextMesh> ().text + " - $" + pricez.PricesDatabase [cList[rnd].id].p_price [cc4 + 4 - cc1].ToString("F");
+						if (pricez.PricesDatabase [cList[rnd].id].p_price [priceOffset + 4 - worn] > 0) {
+							cwinWorn.GetComponent<TextMesh> ().text = cwinWorn.GetComponent<TextMesh> ().text + " - $" + pricez.PricesDatabase [cList[rnd].id].p_price [priceOffset + 4 - worn].ToString("F");
+							cwinWornShadow.GetComponent<TextMesh> ().text = cwinWornShadow.GetComponent<TextMesh> ().text + " - $" + pricez.PricesDatabase [cList[rnd].id].p_price [priceOffset + 4 - worn].ToString("F");
 						} else {
 							cwinWorn.GetComponent<TextMesh> ().text = cwinWorn.GetComponent<TextMesh> ().text + " - n/a";
 							cwinWornShadow.GetComponent<TextMesh> ().text = cwinWornShadow.GetComponent<TextMesh> ().text + " - n/a";
 						}
 
-						cc2 = itemz.WeaponsDatabase[cList[rnd].id].quality;
-						if(cc2 == 0)
+						quality = itemz.WeaponsDatabase[cList[rnd].id].quality;
+						if(quality == 0)
 						{
 							unbox1.GetComponent<AudioSource>().Play();
 							cpSparkles.SetActive(false);
@@ -1450,7 +1449,7 @@ public partial class touchHandler : MonoBehaviour {
 							cwinScreenHeader.GetComponent<SpriteRenderer>().color = new Color32(68, 68, 68, 255);
 							cwinScreenFooter.GetComponent<SpriteRenderer>().color = new Color32(68, 68, 68, 255);
 						}
-						else if(cc2 == 1)
+						else if(quality == 1)
 						{
 							unbox1.GetComponent<AudioSource>().Play();
 							cpSparkles.SetActive(false);
@@ -1459,7 +1458,7 @@ public partial class touchHandler : MonoBehaviour {
 							cwinScreenHeader.GetComponent<SpriteRenderer>().color = new Color32(80, 106, 132, 255);
 							cwinScreenFooter.GetComponent<SpriteRenderer>().color = new Color32(80, 106, 132, 255);
 						}
-						else if(cc2 == 2)
+						else if(quality == 2)
 						{
 							unbox2.GetComponent<AudioSource>().Play();
 							cpSparkles.SetActive(false);
@@ -1468,7 +1467,7 @@ public partial class touchHandler : MonoBehaviour {
 							cwinScreenHeader.GetComponent<SpriteRenderer>().color = new Color32(80, 100, 150, 255);
 							cwinScreenFooter.GetComponent<SpriteRenderer>().color = new Color32(80, 100, 150, 255);
 						}
-						else if(cc2 == 3)
+						else if(quality == 3)
 						{
 							unbox3.GetComponent<AudioSource>().Play();
 							cpSparkles.SetActive(true);
@@ -1477,7 +1476,7 @@ public partial class touchHandler : MonoBehaviour {
 							cwinScreenHeader.GetComponent<SpriteRenderer>().color = new Color32(150, 120, 150, 255);
 							cwinScreenFooter.GetComponent<SpriteRenderer>().color = new Color32(150, 120, 150, 255);
 						}
-						else if(cc2 == 4)
+						else if(quality == 4)
 						{
 							unbox4.GetComponent<AudioSource>().Play();
 							cpSparkles.SetActive(true);
@@ -1486,7 +1485,7 @@ public partial class touchHandler : MonoBehaviour {
 							cwinScreenHeader.GetComponent<SpriteRenderer>().color = new Color32(150, 100, 100, 255);
 							cwinScreenFooter.GetComponent<SpriteRenderer>().color = new Color32(150, 100, 100, 255);
 						}
-						else if(cc2 == 5)
+						else if(quality == 5)
 						{
 							unbox5.GetComponent<AudioSource>().Play();
 							cpSparkles.SetActive(true);
@@ -1495,7 +1494,7 @@ public partial class touchHandler : MonoBehaviour {
 							cwinScreenHeader.GetComponent<SpriteRenderer>().color = new Color32(197, 61, 61, 255);
 							cwinScreenFooter.GetComponent<SpriteRenderer>().color = new Color32(197, 61, 61, 255);
 						}
-						else if(cc2 == 6)
+						else if(quality == 6)
 						{
 							unbox6.GetComponent<AudioSource>().Play();
 							cpSparkles.SetActive(true);
@@ -2431,9 +2430,9 @@ public partial class touchHandler : MonoBehaviour {
 						ShopSkin.SetActive(false);
 						ShopBuy.SetActive(true);
 						BuyConfirm.SetActive (false);
-						int rrr = int.Parse(hit.transform.gameObject.name);
+						int id = int.Parse(hit.transform.gameObject.name);
 						Camera.main.transform.position = new Vector3(50, 10, -9);
-						RefreshShopBuy(rrr);
+						RefreshShopBuy(id);
 					}
 					else if(hit.transform.gameObject.name == "selectCaseCaseIcon")
 					{
@@ -2583,20 +2582,18 @@ public partial class touchHandler : MonoBehaviour {
 									child.gameObject.name = rList[rnd2].ToString();
 									rList.Clear();
 								}
-								int rrr = UnityEngine.Random.Range(0, 1000);
-								if(rrr < 85 && child.name != "740")
+								int roll = UnityEngine.Random.Range(0, 1000);
+								if(roll < 85 && child.name != "740")
 								{
 									if(currentCase < 15 || (currentCase > 21 && currentCase != 23 && currentCase != 35 && currentCase != 36))
 										foreach (Transform child2 in child.transform) {
 											if(child2.name == "itemName")
 											{
-												string cccc = "StatTrak™ " + child2.GetComponent<TextMesh>().text;
-												child2.GetComponent<TextMesh>().text = cccc;
+												child2.GetComponent<TextMesh>().text = "StatTrak™ " + child2.GetComponent<TextMesh>().text;
 											}
 											else if(child2.name == "itemNameShadow")
 											{
-												string cccc = "StatTrak™ " + child2.GetComponent<TextMesh>().text;
-												child2.GetComponent<TextMesh>().text = cccc;
+												child2.GetComponent<TextMesh>().text = "StatTrak™ " + child2.GetComponent<TextMesh>().text;
 											}
 										}
 								}
