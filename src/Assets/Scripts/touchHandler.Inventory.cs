@@ -6,9 +6,8 @@ public partial class touchHandler : MonoBehaviour
 {
   private void refreshInventory()
   {
-    List<saveInfo> save_data = new List<saveInfo>();
+    List<saveInfo> save_data = gameSave;
     float totalInvval = 0;
-    save_data = gameSave;
 
     for (int i = 0; i < save_data.Count(); i++)
     {
@@ -205,7 +204,7 @@ public partial class touchHandler : MonoBehaviour
 
     int iCount = (currentPage) * 12;
 
-    int stattrack_pos = 0;
+    int priceOffset = 0;
     PageText.GetComponent<TextMesh>().text = "Page " + (currentPage + 1) + "/" + (maxPage + 1);
     ItemsText.GetComponent<TextMesh>().text = "" + dataCount + " items";
 
@@ -224,8 +223,7 @@ public partial class touchHandler : MonoBehaviour
 
             if (save_data[iCount].stattrak == true)
             {
-              string tempName = "StatTrak™ " + child.GetComponent<TextMesh>().text;
-              child.GetComponent<TextMesh>().text = tempName;
+              child.GetComponent<TextMesh>().text = "StatTrak™ " + child.GetComponent<TextMesh>().text;
             }
           }
           else if (child.name == "itemNameShadow")
@@ -234,13 +232,12 @@ public partial class touchHandler : MonoBehaviour
 
             if (save_data[iCount].stattrak == true)
             {
-              string tempName = "StatTrak™ " + child.GetComponent<TextMesh>().text;
-              child.GetComponent<TextMesh>().text = tempName;
-              stattrack_pos = 5;
+              child.GetComponent<TextMesh>().text = "StatTrak™ " + child.GetComponent<TextMesh>().text;
+              priceOffset = 5;
             }
             else
             {
-              stattrack_pos = 0;
+              priceOffset = 0;
             }
           }
 
@@ -254,10 +251,7 @@ public partial class touchHandler : MonoBehaviour
           }
           else if (child.name == "itemPic")
           {
-            SpriteRenderer thisSpriteRenderer = child.GetComponent<SpriteRenderer>();
-            Sprite thisSprite = dictSprites[itemz.WeaponsDatabase[save_data[iCount].id].sprite];
-            child.GetComponent<SpriteRenderer>().sprite = thisSprite;
-            thisSpriteRenderer.sprite = thisSprite;
+            child.GetComponent<SpriteRenderer>().sprite = dictSprites[itemz.WeaponsDatabase[save_data[iCount].id].sprite];
           }
           else if (child.name == "itemRarity")
           {
@@ -289,9 +283,9 @@ public partial class touchHandler : MonoBehaviour
           }
           else if (child.name == "itemPrice")
           {
-            if (pricez.PricesDatabase[save_data[iCount].id].p_price[stattrack_pos + 4 - save_data[iCount].worn] > 0)
+            if (pricez.PricesDatabase[save_data[iCount].id].p_price[priceOffset + 4 - save_data[iCount].worn] > 0)
             {
-              child.GetComponent<TextMesh>().text = "$" + pricez.PricesDatabase[save_data[iCount].id].p_price[stattrack_pos + 4 - save_data[iCount].worn].ToString("F");
+              child.GetComponent<TextMesh>().text = "$" + pricez.PricesDatabase[save_data[iCount].id].p_price[priceOffset + 4 - save_data[iCount].worn].ToString("F");
             }
             else
             {
@@ -300,9 +294,9 @@ public partial class touchHandler : MonoBehaviour
           }
           else if (child.name == "itemPriceShadow")
           {
-            if (pricez.PricesDatabase[save_data[iCount].id].p_price[stattrack_pos + 4 - save_data[iCount].worn] > 0)
+            if (pricez.PricesDatabase[save_data[iCount].id].p_price[priceOffset + 4 - save_data[iCount].worn] > 0)
             {
-              child.GetComponent<TextMesh>().text = "$" + pricez.PricesDatabase[save_data[iCount].id].p_price[stattrack_pos + 4 - save_data[iCount].worn].ToString("F");
+              child.GetComponent<TextMesh>().text = "$" + pricez.PricesDatabase[save_data[iCount].id].p_price[priceOffset + 4 - save_data[iCount].worn].ToString("F");
             }
             else
             {

@@ -28,7 +28,7 @@ public partial class touchHandler : MonoBehaviour
                 if (i < contractSelectedItems.Count)
                 {
                     child.gameObject.SetActive(true);
-                    child.name = (i).ToString();
+                    child.name = i.ToString();
                     
                      foreach (Transform child_child in child.transform)
                     {
@@ -37,8 +37,7 @@ public partial class touchHandler : MonoBehaviour
                             child_child.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[contractSelectedItems[i].id].name.Substring(0, itemz.WeaponsDatabase[contractSelectedItems[i].id].name.IndexOf("|") - 1);
                             if (contractSelectedItems[i].stattrak)
                             {
-                                string ss = "StatTrak™ " + child_child.GetComponent<TextMesh>().text;
-                                child_child.GetComponent<TextMesh>().text = ss;  
+                                child_child.GetComponent<TextMesh>().text = "StatTrak™ " + child_child.GetComponent<TextMesh>().text;
                             }
                                                         
                            
@@ -48,8 +47,7 @@ public partial class touchHandler : MonoBehaviour
                             child_child.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[contractSelectedItems[i].id].name.Substring(0, itemz.WeaponsDatabase[contractSelectedItems[i].id].name.IndexOf("|") - 1);
                             if (contractSelectedItems[i].stattrak)
                             {
-                                string ss = "StatTrak™ " + child_child.GetComponent<TextMesh>().text;
-                                child_child.GetComponent<TextMesh>().text = ss;  
+                                child_child.GetComponent<TextMesh>().text = "StatTrak™ " + child_child.GetComponent<TextMesh>().text;
                             }
                            
                         }
@@ -136,11 +134,11 @@ public partial class touchHandler : MonoBehaviour
 	    
         selectedItem = -1;
         
-        int a = conSorted.Count;
-        int c = (a - 1) / 9;
-		if (ccurrentPage > c)
+        int dataCount = conSorted.Count;
+        int maxPage = (dataCount - 1) / 9;
+		if (ccurrentPage > maxPage)
 		{
-			ccurrentPage = c;
+			ccurrentPage = maxPage;
 		}
 		
 		
@@ -158,7 +156,7 @@ public partial class touchHandler : MonoBehaviour
 		    ContractFadeLeft.gameObject.SetActive(true);
 		}
 		
-		if (ccurrentPage == c)
+		if (ccurrentPage == maxPage)
 		{
 		    ContractFadeRight.gameObject.SetActive(false);
 		}
@@ -167,16 +165,16 @@ public partial class touchHandler : MonoBehaviour
 		     ContractFadeRight.gameObject.SetActive(true);
 		}
 		
-		int b = ccurrentPage * 9;
-	    int debugging =0;
+		int iCount = ccurrentPage * 9;
+	    int priceOffset =0;
 		foreach (Transform child in ContractInventory.transform)
             {    
             	if (child.tag == "conTile")
             	{
-            		if (b < a) 
+            		if (iCount < dataCount) 
             		{
             			child.gameObject.SetActive(false);
-						child.name = (b).ToString();
+						child.name = iCount.ToString();
                         
                         
                         
@@ -187,11 +185,10 @@ public partial class touchHandler : MonoBehaviour
 							{
 								
 								
-								child_child.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[conSorted[b].id].name.Substring(0, itemz.WeaponsDatabase[conSorted[b].id].name.IndexOf("|") - 1);
-								if (conSorted[b].stattrak)
+								child_child.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[conSorted[iCount].id].name.Substring(0, itemz.WeaponsDatabase[conSorted[iCount].id].name.IndexOf("|") - 1);
+								if (conSorted[iCount].stattrak)
                                 {
-                                    string ss = "StatTrak™ " + child_child.GetComponent<TextMesh>().text;
-                                    child_child.GetComponent<TextMesh>().text = ss;  
+                                    child_child.GetComponent<TextMesh>().text = "StatTrak™ " + child_child.GetComponent<TextMesh>().text;
                                 }
 								
 								
@@ -199,22 +196,21 @@ public partial class touchHandler : MonoBehaviour
 							else if (child_child.name == "itemNameShadow")
 							{
 								
-								child_child.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[conSorted[b].id].name.Substring(0, itemz.WeaponsDatabase[conSorted[b].id].name.IndexOf("|") - 1);
-                                if (conSorted[b].stattrak)
+								child_child.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[conSorted[iCount].id].name.Substring(0, itemz.WeaponsDatabase[conSorted[iCount].id].name.IndexOf("|") - 1);
+                                if (conSorted[iCount].stattrak)
                                 {
-                                    string ss = "StatTrak™ " + child_child.GetComponent<TextMesh>().text;
-                                    child_child.GetComponent<TextMesh>().text = ss;
-                                    debugging = 5;
+                                    child_child.GetComponent<TextMesh>().text = "StatTrak™ " + child_child.GetComponent<TextMesh>().text;
+                                    priceOffset = 5;
                                 }
                                 else
                                 {
-                                    debugging = 0;
+                                    priceOffset = 0;
                                 }
 							}
 							else if (child_child.name == "itemSkin")
 							{
 								
-								child_child.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[conSorted[b].id].name.Substring(itemz.WeaponsDatabase[conSorted[b].id].name.IndexOf("|") + 2, itemz.WeaponsDatabase[conSorted[b].id].name.Length - itemz.WeaponsDatabase[conSorted[b].id].name.IndexOf("|") - 2);
+								child_child.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[conSorted[iCount].id].name.Substring(itemz.WeaponsDatabase[conSorted[iCount].id].name.IndexOf("|") + 2, itemz.WeaponsDatabase[conSorted[iCount].id].name.Length - itemz.WeaponsDatabase[conSorted[iCount].id].name.IndexOf("|") - 2);
                                 
                                 
 
@@ -222,52 +218,46 @@ public partial class touchHandler : MonoBehaviour
 							else if (child_child.name == "itemSkinShadow")
 							{
 								
-								child_child.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[conSorted[b].id].name.Substring(itemz.WeaponsDatabase[conSorted[b].id].name.IndexOf("|") + 2, itemz.WeaponsDatabase[conSorted[b].id].name.Length - itemz.WeaponsDatabase[conSorted[b].id].name.IndexOf("|") - 2);
+								child_child.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[conSorted[iCount].id].name.Substring(itemz.WeaponsDatabase[conSorted[iCount].id].name.IndexOf("|") + 2, itemz.WeaponsDatabase[conSorted[iCount].id].name.Length - itemz.WeaponsDatabase[conSorted[iCount].id].name.IndexOf("|") - 2);
                                 
                             }
 							else if (child_child.name == "itemPic")
 							{
 								
-								SpriteRenderer mySpriteRenderer = child_child.GetComponent<SpriteRenderer>();
-                            	
-								Sprite changedSprite = dictSprites[itemz.WeaponsDatabase[conSorted[b].id].sprite];
-								
-								
-								child_child.GetComponent<SpriteRenderer>().sprite = changedSprite;
-                                mySpriteRenderer.sprite  = changedSprite;
+								child_child.GetComponent<SpriteRenderer>().sprite = dictSprites[itemz.WeaponsDatabase[conSorted[iCount].id].sprite];
 							
 							}
 							else if (child_child.name == "itemRarity")
 							{
 							    
-							    if (itemz.WeaponsDatabase[conSorted[b].id].quality >= 0 && itemz.WeaponsDatabase[conSorted[b].id].quality <= 6)
+							    if (itemz.WeaponsDatabase[conSorted[iCount].id].quality >= 0 && itemz.WeaponsDatabase[conSorted[iCount].id].quality <= 6)
 								{
-									child_child.GetComponent<SpriteRenderer>().color = RarityColors[itemz.WeaponsDatabase[conSorted[b].id].quality];
+									child_child.GetComponent<SpriteRenderer>().color = RarityColors[itemz.WeaponsDatabase[conSorted[iCount].id].quality];
 								}
 							    
 							}
 							else if (child_child.name == "itemQuality")
 							{
-								if (conSorted[b].worn == 0)
+								if (conSorted[iCount].worn == 0)
 									child_child.GetComponent<TextMesh>().text = "Factory New";
 								
-								if (conSorted[b].worn == 1)
+								if (conSorted[iCount].worn == 1)
 									child_child.GetComponent<TextMesh>().text = "Minimal Wear";
 								
-								if (conSorted[b].worn == 2)
+								if (conSorted[iCount].worn == 2)
 									child_child.GetComponent<TextMesh>().text = "Field-Tested";
 								
-								if (conSorted[b].worn == 3)
+								if (conSorted[iCount].worn == 3)
 									child_child.GetComponent<TextMesh>().text = "Well-Worn";
 									
-								if (conSorted[b].worn == 4)
+								if (conSorted[iCount].worn == 4)
 									child_child.GetComponent<TextMesh>().text = "Battle-Scarred";
 							}
 							else if (child_child.name == "itemPrice")
 							{
-								if (pricez.PricesDatabase[conSorted[b].id].p_price[debugging + 4 - conSorted[b].worn] > 0)
+								if (pricez.PricesDatabase[conSorted[iCount].id].p_price[priceOffset + 4 - conSorted[iCount].worn] > 0)
 								{
-									child_child.GetComponent<TextMesh>().text = "$" + (pricez.PricesDatabase[conSorted[b].id].p_price[debugging + 4 - conSorted[b].worn]).ToString("F");
+									child_child.GetComponent<TextMesh>().text = "$" + (pricez.PricesDatabase[conSorted[iCount].id].p_price[priceOffset + 4 - conSorted[iCount].worn]).ToString("F");
 								}
 								else
 								{
@@ -276,9 +266,9 @@ public partial class touchHandler : MonoBehaviour
 							}
 							else if (child_child.name == "itemPriceShadow")
 							{
-								if (pricez.PricesDatabase[conSorted[b].id].p_price[debugging + 4 - conSorted[b].worn] > 0)
+								if (pricez.PricesDatabase[conSorted[iCount].id].p_price[priceOffset + 4 - conSorted[iCount].worn] > 0)
 								{
-									child_child.GetComponent<TextMesh>().text = "$" + (pricez.PricesDatabase[conSorted[b].id].p_price[debugging + 4 - conSorted[b].worn]).ToString("F");
+									child_child.GetComponent<TextMesh>().text = "$" + (pricez.PricesDatabase[conSorted[iCount].id].p_price[priceOffset + 4 - conSorted[iCount].worn]).ToString("F");
 								}
 								else
 								{
@@ -294,7 +284,7 @@ public partial class touchHandler : MonoBehaviour
             			child.gameObject.SetActive(false);
             		}
             		
-            		b++;
+            		iCount++;
             	}
 			}
 	}
@@ -318,8 +308,7 @@ public partial class touchHandler : MonoBehaviour
                 p_currentXP -= LevelXPNeeded[p_currentLevel];
                 p_currentLevel++;
                         
-                 int toMint = 0;
-                 toMint = (100 * p_currentLevel) + (UnityEngine.Random.Range(0, 26) * 10);
+                 int toMint = (100 * p_currentLevel) + (UnityEngine.Random.Range(0, 26) * 10);
                         
                         
                  Notification.transform.localPosition = new Vector3 (0f, 7.1f, 0f);
@@ -346,8 +335,8 @@ public partial class touchHandler : MonoBehaviour
                  Notification.transform.DOLocalMoveY(3.35f, 0.5f).SetDelay(2f).SetEase(Ease.OutQuint).OnComplete(() => 
                  {
                     unbox4.GetComponent<AudioSource>().Play();
-                    int xzy = 0;
-                    DOTween.To(() => xzy, x => xzy = x, xzy + 1, 6.1f).SetDelay(1f).OnStart (() =>
+                    int tick = 0;
+                    DOTween.To(() => tick, x => tick = x, tick + 1, 6.1f).SetDelay(1f).OnStart (() =>
                     {
                     	RewardMain.transform.DOLocalMoveY (-0.915f, 0.5f).SetEase (Ease.OutQuint);
 					    NotificationBackground.transform.DOScaleX (6.119648f, 0.5f).SetEase (Ease.OutQuint);
@@ -373,8 +362,7 @@ public partial class touchHandler : MonoBehaviour
                 p_currentXP -= 3000;
                 p_currentLevel++;
                         
-                 int toMint = 0;
-                 toMint = (100 * p_currentLevel) + (UnityEngine.Random.Range(0, 26) * 10);
+                 int toMint = (100 * p_currentLevel) + (UnityEngine.Random.Range(0, 26) * 10);
            
                         
                         
@@ -401,8 +389,8 @@ public partial class touchHandler : MonoBehaviour
                  Notification.transform.DOLocalMoveY(3.35f, 0.5f).SetDelay(2f).SetEase(Ease.OutQuint).OnComplete(() => 
                  {
                     unbox4.GetComponent<AudioSource>().Play();
-                    int xzy = 0;
-                    DOTween.To(() => xzy, x => xzy = x, xzy + 1, 6.1f).SetDelay(1f).OnStart (() =>
+                    int tick = 0;
+                    DOTween.To(() => tick, x => tick = x, tick + 1, 6.1f).SetDelay(1f).OnStart (() =>
                     {
 						RewardMain.transform.DOLocalMoveY (-0.915f, 0.5f).SetEase (Ease.OutQuint);
 					    NotificationBackground.transform.DOScaleX (6.119648f, 0.5f).SetEase (Ease.OutQuint);
@@ -568,8 +556,8 @@ public partial class touchHandler : MonoBehaviour
         else if (quality == 4) { s_totalPink++; }
         else if (quality == 5) { s_totalRed++; }
         else if (quality == 6) { s_totalRare++; }
-        int[] xpNeeded = new int[7] { 3, 4, 5, 7, 7, 10, 10 };
-        AddXP(xpNeeded[quality]);
+        int[] xpGained = new int[7] { 3, 4, 5, 7, 7, 10, 10 };
+        AddXP(xpGained[quality]);
         saveScript.GetComponent<saveData>().Save();
 
         string[] wornName = { "Factory New", "Minimal Wear", "Field-Tested", "Well-Worn", "Battle-Scarred" };
