@@ -121,9 +121,9 @@ public partial class touchHandler : MonoBehaviour
                     }
                     if (child.gameObject.name == "QualityPrice")
                     {
-                        var ttp = (int)(pricez.PricesDatabase[id].p_price[i] * 16);
-                        if (ttp < 50) { ttp = 50; }
-                        child.GetComponent<TextMesh>().text = ttp.ToString("N0");
+                        var price = (int)(pricez.PricesDatabase[id].p_price[i] * 16);
+                        if (price < 50) { price = 50; }
+                        child.GetComponent<TextMesh>().text = price.ToString("N0");
                         child.GetComponent<TextMesh>().color = new Color32(255, 255, 255, 255);
                     }
                 }
@@ -141,8 +141,8 @@ public partial class touchHandler : MonoBehaviour
                 }
                 if (child.gameObject.name == "QualityPrice")
                 {
-                    var ttp = (int)(pricez.PricesDatabase[id].p_price[4] * 16);
-                    if (ttp < 50) { ttp = 50; }
+                    var price = (int)(pricez.PricesDatabase[id].p_price[4] * 16);
+                    if (price < 50) { price = 50; }
                     child.GetComponent<TextMesh>().text = "Can't be bought";
                     child.GetComponent<TextMesh>().color = new Color32(255, 105, 105, 128);
                 }
@@ -157,8 +157,8 @@ public partial class touchHandler : MonoBehaviour
                 }
                 if (child.gameObject.name == "QualityPrice")
                 {
-                    var ttp = (int)(pricez.PricesDatabase[id].p_price[9] * 16);
-                    if (ttp < 50) { ttp = 50; }
+                    var price = (int)(pricez.PricesDatabase[id].p_price[9] * 16);
+                    if (price < 50) { price = 50; }
                     child.GetComponent<TextMesh>().text = "Can't be bought";
                     child.GetComponent<TextMesh>().color = new Color32(255, 105, 105, 128);
                 }
@@ -176,8 +176,8 @@ public partial class touchHandler : MonoBehaviour
                 }
                 if (child.gameObject.name == "QualityPrice")
                 {
-                    var ttp = (int)(pricez.PricesDatabase[id].p_price[4] * 16);
-                    if (ttp < 50) { ttp = 50; }
+                    var price = (int)(pricez.PricesDatabase[id].p_price[4] * 16);
+                    if (price < 50) { price = 50; }
                     child.GetComponent<TextMesh>().text = "Can't be bought";
                     child.GetComponent<TextMesh>().color = new Color32(255, 105, 105, 128);
                 }
@@ -192,8 +192,8 @@ public partial class touchHandler : MonoBehaviour
                 }
                 if (child.gameObject.name == "QualityPrice")
                 {
-                    var ttp = (int)(pricez.PricesDatabase[id].p_price[3] * 16);
-                    if (ttp < 50) { ttp = 50; }
+                    var price = (int)(pricez.PricesDatabase[id].p_price[3] * 16);
+                    if (price < 50) { price = 50; }
                     child.GetComponent<TextMesh>().text = "Can't be bought";
                     child.GetComponent<TextMesh>().color = new Color32(255, 105, 105, 128);
                 }
@@ -208,8 +208,8 @@ public partial class touchHandler : MonoBehaviour
                 }
                 if (child.gameObject.name == "QualityPrice")
                 {
-                    var ttp = (int)(pricez.PricesDatabase[id].p_price[9] * 16);
-                    if (ttp < 50) { ttp = 50; }
+                    var price = (int)(pricez.PricesDatabase[id].p_price[9] * 16);
+                    if (price < 50) { price = 50; }
                     child.GetComponent<TextMesh>().text = "Can't be bought";
                     child.GetComponent<TextMesh>().color = new Color32(255, 105, 105, 128);
                 }
@@ -224,8 +224,8 @@ public partial class touchHandler : MonoBehaviour
                 }
                 if (child.gameObject.name == "QualityPrice")
                 {
-                    var ttp = (int)(pricez.PricesDatabase[id].p_price[8] * 16);
-                    if (ttp < 50) { ttp = 50; }
+                    var price = (int)(pricez.PricesDatabase[id].p_price[8] * 16);
+                    if (price < 50) { price = 50; }
                     child.GetComponent<TextMesh>().text = "Can't be bought";
                     child.GetComponent<TextMesh>().color = new Color32(255, 105, 105, 128);
                 }
@@ -247,8 +247,8 @@ public partial class touchHandler : MonoBehaviour
                         }
                         if (child.gameObject.name == "QualityPrice")
                         {
-                            var ttp = (int)(pricez.PricesDatabase[id].p_price[j] * 16);
-                            if (ttp < 50) { ttp = 50; }
+                            var price = (int)(pricez.PricesDatabase[id].p_price[j] * 16);
+                            if (price < 50) { price = 50; }
                             child.GetComponent<TextMesh>().text = "Can't be bought";
                             child.GetComponent<TextMesh>().color = new Color32(255, 105, 105, 128);
                         }
@@ -259,8 +259,8 @@ public partial class touchHandler : MonoBehaviour
     }
     void Start()
     {
-        int randomizierung = 0;
-        DG.Tweening.DOTween.To(() => randomizierung, x => randomizierung = x, randomizierung + 1, 60f)
+        int tick = 0;
+        DG.Tweening.DOTween.To(() => tick, x => tick = x, tick + 1, 60f)
         .SetLoops(-1)
         .OnStepComplete(delegate ()
         {
@@ -303,15 +303,15 @@ public partial class touchHandler : MonoBehaviour
         crateselect1 = crateselect.GetComponent<AudioSource>();
         pagescroll1 = pagescroll.GetComponent<AudioSource>();
 
-		int tempP = 0;
+		int iconIndex = 0;
         foreach (Transform child in possibledrops.transform)
         {
             foreach (Transform grandchild in child)
             {
                 if (grandchild.name == "itemPic")
                 {
-                    itemIconPic[tempP] = grandchild.GetComponent<SpriteRenderer>();
-                    tempP++;
+                    itemIconPic[iconIndex] = grandchild.GetComponent<SpriteRenderer>();
+                    iconIndex++;
                 }
             }
         }
@@ -338,20 +338,20 @@ public partial class touchHandler : MonoBehaviour
         });
 
         Camera.main.orthographicSize = 3F;
-        Camera.main.DOOrthoSize(5f, 1.3f).SetEase(Ease.OutQuint).SetEase(Ease.OutQuint).SetDelay(0.5f);
+        Camera.main.DOOrthoSize(5f, 1.3f).SetEase(Ease.OutQuint).SetDelay(0.5f);
 
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
-        Sprite[] l;
-        l = Resources.LoadAll<Sprite>("Icons2/");
-        foreach (Sprite rr in l)
+        Sprite[] sprites;
+        sprites = Resources.LoadAll<Sprite>("Icons2/");
+        foreach (Sprite sprite in sprites)
         {
-            dictSprites.Add(rr.name, rr);
+            dictSprites.Add(sprite.name, sprite);
         }
-        l = Resources.LoadAll<Sprite>("Ranks/");
-        foreach (Sprite rr in l)
+        sprites = Resources.LoadAll<Sprite>("Ranks/");
+        foreach (Sprite sprite in sprites)
         {
-            dictSprites.Add(rr.name, rr);
+            dictSprites.Add(sprite.name, sprite);
         }
 
         currentPage = 0;
