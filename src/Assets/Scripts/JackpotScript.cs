@@ -57,7 +57,7 @@ public class JackpotScript : MonoBehaviour
     public List<JackpotSkin> JackpotDrops = new List<JackpotSkin>();
     public List<JackpotPlayer> JackpotPlayers = new List<JackpotPlayer>();
 
-    double playerChance;
+    double playerValue;
     public double playerChances;
     public double totalPrice = 0.00;
 
@@ -201,7 +201,7 @@ public class JackpotScript : MonoBehaviour
             handlerScript.jackpotSpinning = true;
 
             JackpotRunning.SetActive(true);
-            JackpotRunningChance.text = "Chance: " + ((int)(playerChance / totalPrice * 100)).ToString() + "%";
+            JackpotRunningChance.text = "Chance: " + ((int)(playerValue / totalPrice * 100)).ToString() + "%";
             JackpotRunningPot.text = "Pot: $" + totalPrice.ToString("F");
 
             JackpotPlayers.Clear();
@@ -213,7 +213,7 @@ public class JackpotScript : MonoBehaviour
 
             for (int i = 0; i < playersAmount; i++)
             {
-                float pc = UnityEngine.Random.Range(0f, chance / 3f);
+                float share = UnityEngine.Random.Range(0f, chance / 3f);
 
                 JackpotPlayers.Add(new JackpotPlayer(
                     player_names.NamesDatabase[UnityEngine.Random.Range(0, player_names.NamesDatabase.Count)], handlerScript.dictSprites[(UnityEngine.Random.Range(1, 87)).ToString()]
@@ -222,14 +222,14 @@ public class JackpotScript : MonoBehaviour
 
                 if (i == 0)
                 {
-                    jackpotPlayersChances.Add(pc);
+                    jackpotPlayersChances.Add(share);
                 }
                 else
                 {
-                    jackpotPlayersChances.Add(pc + jackpotPlayersChances[i - 1]);
+                    jackpotPlayersChances.Add(share + jackpotPlayersChances[i - 1]);
                 }
                 
-                chance = chance - pc;
+                chance = chance - share;
             }
 
             jackpotPlayersChances[jackpotPlayersChances.Count - 1] = jackpotPlayersChances[jackpotPlayersChances.Count - 1] + chance;
@@ -237,8 +237,8 @@ public class JackpotScript : MonoBehaviour
             bool playerWon = false; //tile 56, under the marker, is the player's own; a bot may carry the same nickname
             for (int i = 0; i < jackpotSpinGameObjectz.Length; i++)
             {
-                double playerChancee = UnityEngine.Random.Range(0, 100);
-                if (playerChancee < playerChances)
+                double roll = UnityEngine.Random.Range(0, 100);
+                if (roll < playerChances)
                 {
                     playerWon = playerWon || i == 56;
                     jackpotSpinitemName[i].text = handlerScript.p_nickname;
@@ -247,19 +247,19 @@ public class JackpotScript : MonoBehaviour
                 }
                 else
                 {
-                    float playerChancee2 = UnityEngine.Random.Range(0, 100);
-                    int playerz = 0;
+                    float botRoll = UnityEngine.Random.Range(0, 100);
+                    int bot = 0;
                     for (int j = 0; j < playersAmount; j++)
                     {
-                        if (playerChancee2 > jackpotPlayersChances[j])
+                        if (botRoll > jackpotPlayersChances[j])
                         {
-                            playerz = j;
+                            bot = j;
                         }
                     }
 
-                    jackpotSpinitemName[i].text = JackpotPlayers[playerz].name;
+                    jackpotSpinitemName[i].text = JackpotPlayers[bot].name;
                     jackpotSpinitemRarity[i].color = handlerScript.RarityColors[5];
-                    jackpotSpinitemPic[i].sprite = JackpotPlayers[playerz].pic;
+                    jackpotSpinitemPic[i].sprite = JackpotPlayers[bot].pic;
                 }
             }
 
@@ -288,8 +288,7 @@ public class JackpotScript : MonoBehaviour
                         JackpotEnded.SetActive(true);
 
                         JackpotSkinsAmount.text = "WIN!";
-                        SpriteRenderer sp = JackpotStar2.GetComponent<SpriteRenderer>();
-                        sp.color = c_buttongreen;
+                        JackpotStar2.GetComponent<SpriteRenderer>().color = c_buttongreen;
                         JackpotEndedText.text = "You won $" + totalPrice.ToString("F") + " pot!";
                     }
                     else
@@ -299,9 +298,8 @@ public class JackpotScript : MonoBehaviour
                         JackpotEnded.SetActive(true);
 
                         JackpotSkinsAmount.text = "LOSE";
-                        SpriteRenderer sp = JackpotStar2.GetComponent<SpriteRenderer>();
-                        sp.color = handlerScript.RarityColors[5];
-                        JackpotEndedText.text = "You lost $" + playerChance.ToString("F") + "!";
+                        JackpotStar2.GetComponent<SpriteRenderer>().color = handlerScript.RarityColors[5];
+                        JackpotEndedText.text = "You lost $" + playerValue.ToString("F") + "!";
                     }
                 });
             });
@@ -312,9 +310,9 @@ public class JackpotScript : MonoBehaviour
             {
                 handlerScript.beep1.Play();
 
-                int c = UnityEngine.Random.Range(0, pricez.PricesDatabase.Count);
-                int d = UnityEngine.Random.Range(0, 5);
-                bool st = false;
+                int id = UnityEngine.Random.Range(0, pricez.PricesDatabase.Count);
+                int worn = UnityEngine.Random.Range(0, 5);
+                bool stattrak = false;
 
                 if (difficulty == 0) {
                     do
@@ -323,21 +321,21 @@ public class JackpotScript : MonoBehaviour
                         {
                             do
                             {
-                                c = UnityEngine.Random.Range(0, pricez.PricesDatabase.Count);
-                            } while (!JackpotCheckSkin(c));
-                            d = UnityEngine.Random.Range(0, 5);
+                                id = UnityEngine.Random.Range(0, pricez.PricesDatabase.Count);
+                            } while (!JackpotCheckSkin(id));
+                            worn = UnityEngine.Random.Range(0, 5);
                             if (UnityEngine.Random.Range(0, 100) < 20)
                             {
-                                if (pricez.PricesDatabase[c].p_price[d + 5] > 0)
+                                if (pricez.PricesDatabase[id].p_price[worn + 5] > 0)
                                 {
-                                    st = true;
+                                    stattrak = true;
                                 }
                                 else {
-                                    st = false;
+                                    stattrak = false;
                                 }
                             }
-                        } while (pricez.PricesDatabase[c].p_price[(st ? 5 : 0) + 4 - d] > UnityEngine.Random.Range(1, 5));
-                    } while (pricez.PricesDatabase[c].p_price[(st ? 5 : 0) + 4 - d] <= 0);
+                        } while (pricez.PricesDatabase[id].p_price[(stattrak ? 5 : 0) + 4 - worn] > UnityEngine.Random.Range(1, 5));
+                    } while (pricez.PricesDatabase[id].p_price[(stattrak ? 5 : 0) + 4 - worn] <= 0);
                 }
                 else if (difficulty == 1) {
                     do
@@ -346,21 +344,21 @@ public class JackpotScript : MonoBehaviour
                         {
                             do
                             {
-                                c = UnityEngine.Random.Range(0, pricez.PricesDatabase.Count);
-                            } while (!JackpotCheckSkin(c));
-                            d = UnityEngine.Random.Range(0, 5);
+                                id = UnityEngine.Random.Range(0, pricez.PricesDatabase.Count);
+                            } while (!JackpotCheckSkin(id));
+                            worn = UnityEngine.Random.Range(0, 5);
                             if (UnityEngine.Random.Range(0, 100) < 20)
                             {
-                                if (pricez.PricesDatabase[c].p_price[d + 5] > 0)
+                                if (pricez.PricesDatabase[id].p_price[worn + 5] > 0)
                                 {
-                                    st = true;
+                                    stattrak = true;
                                 }
                                 else {
-                                    st = false;
+                                    stattrak = false;
                                 }
                             }
-                        } while (pricez.PricesDatabase[c].p_price[(st ? 5 : 0) + 4 - d] <= 0);
-                    } while (pricez.PricesDatabase[c].p_price[(st ? 5 : 0) + 4 - d] > UnityEngine.Random.Range(5, 13));
+                        } while (pricez.PricesDatabase[id].p_price[(stattrak ? 5 : 0) + 4 - worn] <= 0);
+                    } while (pricez.PricesDatabase[id].p_price[(stattrak ? 5 : 0) + 4 - worn] > UnityEngine.Random.Range(5, 13));
                 }
                 else if (difficulty == 2)
                 {
@@ -370,21 +368,21 @@ public class JackpotScript : MonoBehaviour
                         {
                             do
                             {
-                                c = UnityEngine.Random.Range(0, pricez.PricesDatabase.Count);
-                            } while (!JackpotCheckSkin(c));
-                            d = UnityEngine.Random.Range(0, 5);
+                                id = UnityEngine.Random.Range(0, pricez.PricesDatabase.Count);
+                            } while (!JackpotCheckSkin(id));
+                            worn = UnityEngine.Random.Range(0, 5);
                             if (UnityEngine.Random.Range(0, 100) < 20)
                             {
-                                if (pricez.PricesDatabase[c].p_price[d + 5] > 0)
+                                if (pricez.PricesDatabase[id].p_price[worn + 5] > 0)
                                 {
-                                    st = true;
+                                    stattrak = true;
                                 }
                                 else {
-                                    st = false;
+                                    stattrak = false;
                                 }
                             }
-                        } while (pricez.PricesDatabase[c].p_price[(st ? 5 : 0) + 4 - d] <= 0);
-                    } while (pricez.PricesDatabase[c].p_price[(st ? 5 : 0) + 4 - d] > UnityEngine.Random.Range(15, 50));
+                        } while (pricez.PricesDatabase[id].p_price[(stattrak ? 5 : 0) + 4 - worn] <= 0);
+                    } while (pricez.PricesDatabase[id].p_price[(stattrak ? 5 : 0) + 4 - worn] > UnityEngine.Random.Range(15, 50));
                 }
                 else if (difficulty == 3)
                 {
@@ -394,21 +392,21 @@ public class JackpotScript : MonoBehaviour
                         {
                             do
                             {
-                                c = UnityEngine.Random.Range(0, pricez.PricesDatabase.Count);
-                            } while (!JackpotCheckSkin(c));
-                            d = UnityEngine.Random.Range(0, 5);
+                                id = UnityEngine.Random.Range(0, pricez.PricesDatabase.Count);
+                            } while (!JackpotCheckSkin(id));
+                            worn = UnityEngine.Random.Range(0, 5);
                             if (UnityEngine.Random.Range(0, 100) < 20)
                             {
-                                if (pricez.PricesDatabase[c].p_price[d + 5] > 0)
+                                if (pricez.PricesDatabase[id].p_price[worn + 5] > 0)
                                 {
-                                    st = true;
+                                    stattrak = true;
                                 }
                                 else {
-                                    st = false;
+                                    stattrak = false;
                                 }
                             }
-                        } while (pricez.PricesDatabase[c].p_price[(st ? 5 : 0) + 4 - d] <= UnityEngine.Random.Range(0f, 0.2f));
-                    } while (pricez.PricesDatabase[c].p_price[(st ? 5 : 0) + 4 - d] > UnityEngine.Random.Range(50, 85));
+                        } while (pricez.PricesDatabase[id].p_price[(stattrak ? 5 : 0) + 4 - worn] <= UnityEngine.Random.Range(0f, 0.2f));
+                    } while (pricez.PricesDatabase[id].p_price[(stattrak ? 5 : 0) + 4 - worn] > UnityEngine.Random.Range(50, 85));
                 }
                 else if (difficulty == 4)
                 {
@@ -418,21 +416,21 @@ public class JackpotScript : MonoBehaviour
                         {
                             do
                             {
-                                c = UnityEngine.Random.Range(0, pricez.PricesDatabase.Count);
-                            } while (!JackpotCheckSkin(c));
-                            d = UnityEngine.Random.Range(0, 5);
+                                id = UnityEngine.Random.Range(0, pricez.PricesDatabase.Count);
+                            } while (!JackpotCheckSkin(id));
+                            worn = UnityEngine.Random.Range(0, 5);
                             if (UnityEngine.Random.Range(0, 100) < 20)
                             {
-                                if (pricez.PricesDatabase[c].p_price[d + 5] > 0)
+                                if (pricez.PricesDatabase[id].p_price[worn + 5] > 0)
                                 {
-                                    st = true;
+                                    stattrak = true;
                                 }
                                 else {
-                                    st = false;
+                                    stattrak = false;
                                 }
                             }
-                        } while (pricez.PricesDatabase[c].p_price[(st ? 5 : 0) + 4 - d] <= UnityEngine.Random.Range(0f, 0.5f));
-                    } while (pricez.PricesDatabase[c].p_price[(st ? 5 : 0) + 4 - d] > UnityEngine.Random.Range(80, 200));
+                        } while (pricez.PricesDatabase[id].p_price[(stattrak ? 5 : 0) + 4 - worn] <= UnityEngine.Random.Range(0f, 0.5f));
+                    } while (pricez.PricesDatabase[id].p_price[(stattrak ? 5 : 0) + 4 - worn] > UnityEngine.Random.Range(80, 200));
                 }
                 else if (difficulty == 5)
                 {
@@ -442,24 +440,24 @@ public class JackpotScript : MonoBehaviour
                         {
                             do
                             {
-                                c = UnityEngine.Random.Range(0, pricez.PricesDatabase.Count);
-                            } while (!JackpotCheckSkin(c));
-                            d = UnityEngine.Random.Range(0, 5);
+                                id = UnityEngine.Random.Range(0, pricez.PricesDatabase.Count);
+                            } while (!JackpotCheckSkin(id));
+                            worn = UnityEngine.Random.Range(0, 5);
                             if (UnityEngine.Random.Range(0, 100) < 20)
                             {
-                                if (pricez.PricesDatabase[c].p_price[d + 5] > 0)
+                                if (pricez.PricesDatabase[id].p_price[worn + 5] > 0)
                                 {
-                                    st = true;
+                                    stattrak = true;
                                 }
                                 else {
-                                    st = false;
+                                    stattrak = false;
                                 }
                             }
-                        } while (pricez.PricesDatabase[c].p_price[(st ? 5 : 0) + 4 - d] <= UnityEngine.Random.Range(0f, 1f));
-                    } while (pricez.PricesDatabase[c].p_price[(st ? 5 : 0) + 4 - d] > 6000f);
+                        } while (pricez.PricesDatabase[id].p_price[(stattrak ? 5 : 0) + 4 - worn] <= UnityEngine.Random.Range(0f, 1f));
+                    } while (pricez.PricesDatabase[id].p_price[(stattrak ? 5 : 0) + 4 - worn] > 6000f);
                 }
 
-                JackpotList.Add(new JackpotSkin(handlerScript.openedCases + 1 + nr, c, d, pricez.PricesDatabase[c].p_price[(st ? 5 : 0) + 4 - d], st));
+                JackpotList.Add(new JackpotSkin(handlerScript.openedCases + 1 + nr, id, worn, pricez.PricesDatabase[id].p_price[(stattrak ? 5 : 0) + 4 - worn], stattrak));
                 JackpotList = JackpotList.OrderByDescending(o => o.price).ToList();
                 UpdateList();
                 UpdateButtons();
@@ -594,7 +592,7 @@ public class JackpotScript : MonoBehaviour
             }
         }
         JackpotPotHeader.text = "POT: $" + totalPrice.ToString("F");
-        playerChance = totalPrice;
+        playerValue = totalPrice;
     }
 
     public void refreshJackpotInventory()
@@ -828,10 +826,10 @@ public class JackpotScript : MonoBehaviour
 
         if (totalPrice > 0)
         {
-            JackpotChance.text = "Chance: " + ((int)(playerChance / totalPrice * 100)).ToString() + "%";
-            playerChances = (playerChance / totalPrice * 100);
+            JackpotChance.text = "Chance: " + ((int)(playerValue / totalPrice * 100)).ToString() + "%";
+            playerChances = (playerValue / totalPrice * 100);
             Debug.Log(totalPrice);
-            Debug.Log(playerChance);
+            Debug.Log(playerValue);
         }
         else
         {
