@@ -36,7 +36,7 @@ public partial class touchHandler : MonoBehaviour {
 				nicknamekeyboard.text = currentBet.ToString();
 			}
 
-			RouletteRefresh2();
+			RouletteRefresh();
 			nicknamekeyboard.text = currentBet.ToString();
 
 			if (nicknamekeyboard.done) {
@@ -459,7 +459,7 @@ public partial class touchHandler : MonoBehaviour {
 							bclick1.Play();
 						}
 						currentBet = currentBet + 10;
-						RouletteRefresh2();
+						RouletteRefresh();
 					}
 					else if(hit.transform.gameObject.name == "Roulette100")
 					{
@@ -478,7 +478,7 @@ public partial class touchHandler : MonoBehaviour {
 							bclick1.Play();
 						}
 						currentBet = currentBet + 100;
-						RouletteRefresh2();
+						RouletteRefresh();
 					}
 					else if(hit.transform.gameObject.name == "Roulette1000")
 					{
@@ -497,13 +497,13 @@ public partial class touchHandler : MonoBehaviour {
 							bclick1.Play();
 						}
 						currentBet = currentBet + 1000;
-						RouletteRefresh2();
+						RouletteRefresh();
 					}
 					else if(hit.transform.gameObject.name == "Roulette1/2")
 					{
 						bclick1.Play();
 						currentBet = currentBet / 2;
-						RouletteRefresh2();
+						RouletteRefresh();
 					}
 					else if(hit.transform.gameObject.name == "Roulettex2")
 					{
@@ -522,13 +522,13 @@ public partial class touchHandler : MonoBehaviour {
 							bclick1.Play();
 						}
 						currentBet = currentBet * 2;
-						RouletteRefresh2();
+						RouletteRefresh();
 					}
 					else if(hit.transform.gameObject.name == "RouletteMax")
 					{
 						bclick1.Play();
 						currentBet = p_currentGem;
-						RouletteRefresh2();
+						RouletteRefresh();
 					}
 					else if(hit.transform.gameObject.name == "RouletteClear")
 					{
@@ -537,7 +537,7 @@ public partial class touchHandler : MonoBehaviour {
 						currentBetRed = 0;
 						currentBetGreen = 0;
 						currentBetBlack = 0;
-						RouletteRefresh2();
+						RouletteRefresh();
 					}
 					else if(hit.transform.gameObject.name == "RouletteRedButton")
 					{
@@ -545,7 +545,7 @@ public partial class touchHandler : MonoBehaviour {
 						{
 							bclick1.Play();
 							currentBetRed = currentBetRed + currentBet;
-							RouletteRefresh2();
+							RouletteRefresh();
 						}
 						else
 						{
@@ -553,7 +553,7 @@ public partial class touchHandler : MonoBehaviour {
 							{
 								bclick1.Play();
 								currentBetRed = currentBetRed + (p_currentGem-currentBetRed-currentBetGreen-currentBetBlack);
-								RouletteRefresh2();
+								RouletteRefresh();
 							}
 							else
 							{
@@ -573,7 +573,7 @@ public partial class touchHandler : MonoBehaviour {
 						{
 							bclick1.Play();
 							currentBetGreen = currentBetGreen + currentBet;
-							RouletteRefresh2();
+							RouletteRefresh();
 						}
 						else
 						{
@@ -581,7 +581,7 @@ public partial class touchHandler : MonoBehaviour {
 							{
 								bclick1.Play();
 								currentBetGreen = currentBetGreen + (p_currentGem-currentBetRed-currentBetGreen-currentBetBlack);
-								RouletteRefresh2();
+								RouletteRefresh();
 							}
 							else
 							{
@@ -601,7 +601,7 @@ public partial class touchHandler : MonoBehaviour {
 						{
 							bclick1.Play();
 							currentBetBlack = currentBetBlack + currentBet;
-							RouletteRefresh2();
+							RouletteRefresh();
 						}
 						else
 						{
@@ -609,7 +609,7 @@ public partial class touchHandler : MonoBehaviour {
 							{
 								bclick1.Play();
 								currentBetBlack = currentBetBlack + (p_currentGem-currentBetRed-currentBetGreen-currentBetBlack);
-								RouletteRefresh2();
+								RouletteRefresh();
 							}
 							else
 							{
@@ -1065,7 +1065,7 @@ public partial class touchHandler : MonoBehaviour {
 						RouletteMain.SetActive(true);
 						casesBackground.SetActive(true);
 						RouletteResult.gameObject.SetActive(false);
-						RouletteRefresh2();
+						RouletteRefresh();
 						RouletteBetGem.gameObject.SetActive(false);
 						RouletteBetText.text = "Your bet (10 - 100000)";
 						Camera.main.transform.position = new Vector3(0, -50, -9);
@@ -1633,7 +1633,7 @@ public partial class touchHandler : MonoBehaviour {
 						casinoMode = 3;
 						bclick1.Play();
 						RouletteMain.SetActive(true);
-						RouletteRefresh2();
+						RouletteRefresh();
 						Camera.main.transform.position = new Vector3(0, -50, -9);
 						JackpotTextMesh.text = "ROULETTE";
 						GamblingMenu.SetActive(false);
@@ -1720,7 +1720,7 @@ public partial class touchHandler : MonoBehaviour {
 						} 
 						else if (casinoMode == 3) {
 							RouletteMain.SetActive (true);
-							RouletteRefresh2 ();
+							RouletteRefresh ();
 							Camera.main.transform.position = new Vector3 (0, -50, -9);
 						}
 						else if(casinoMode == 4)

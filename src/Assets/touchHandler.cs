@@ -362,7 +362,7 @@ public partial class touchHandler : MonoBehaviour {
     /**
 	 * Roulette functions
 	 */
-    private void RouletteRefresh2()
+    private void RouletteRefresh()
     {
         if (RouletteLastBetList.Count > 9)
         {
@@ -376,11 +376,11 @@ public partial class touchHandler : MonoBehaviour {
                     RouletteLastSprite[i].gameObject.SetActive(true);
                     RouletteLastText[i].text = RouletteLastBetList[i].ToString("N0");
                     if (RouletteLastBetList[i] == 0)
-                        RouletteLastSprite[i].color = (Color)new Color32(39, 173, 95, 255);
+                        RouletteLastSprite[i].color = new Color32(39, 173, 95, 255);
                     else if (RouletteLastBetList[i] < 8)
-                        RouletteLastSprite[i].color = (Color)new Color32(184, 55, 46, 255);
+                        RouletteLastSprite[i].color = new Color32(184, 55, 46, 255);
                     else
-                        RouletteLastSprite[i].color = (Color)new Color32(71, 71, 71, 255);
+                        RouletteLastSprite[i].color = new Color32(71, 71, 71, 255);
                 }
                 else
                     RouletteLastSprite[i].gameObject.SetActive(false);
@@ -509,10 +509,10 @@ public partial class touchHandler : MonoBehaviour {
         {
             lose1.Play();
 
-            int XPA = (Mathf.Abs(moneyWon) + 65) / 66;
-            if (XPA > 15)
-                XPA = 15;
-            AddXP(XPA);
+            int xp = (Mathf.Abs(moneyWon) + 65) / 66;
+            if (xp > 15)
+                xp = 15;
+            AddXP(xp);
 
             //Stats
             s_totalRoulettelost -= moneyWon;
@@ -524,12 +524,12 @@ public partial class touchHandler : MonoBehaviour {
             RouletteResultGem.transform.localPosition = new Vector3(-0.032f + RouletteFont40.GetTextWidth("-" + moneyWon.ToString("N0")), -0.2589986f, 0f);
             RouletteResult.gameObject.SetActive(true);
 
-            RouletteResultFade.color = (Color)new Color32(31, 38, 45, 255);
+            RouletteResultFade.color = new Color32(31, 38, 45, 255);
             RouletteResultFade.gameObject.SetActive(true);
             RouletteResult.transform.localPosition = new Vector3(0f, -1.547f, 0f);
             RouletteResult.transform.localRotation = Quaternion.Euler(0, 0, 0);
             RouletteResultFade.gameObject.SetActive(true);
-            RouletteResultFade.DOColor((Color)new Color32(31, 38, 45, 0), 1f).SetEase(Ease.OutCubic);
+            RouletteResultFade.DOColor(new Color32(31, 38, 45, 0), 1f).SetEase(Ease.OutCubic);
             RouletteResult.transform.DOLocalMoveY(-2.08f, 1f).SetEase(Ease.OutCubic);
         }
         else
@@ -538,10 +538,10 @@ public partial class touchHandler : MonoBehaviour {
             s_totalRouletteearn += moneyWon;
             //=========
 
-            int XPA = (Mathf.Abs(moneyWon) + 32) / 33;
-            if (XPA > 15)
-                XPA = 15;
-            AddXP(XPA);
+            int xp = (Mathf.Abs(moneyWon) + 32) / 33;
+            if (xp > 15)
+                xp = 15;
+            AddXP(xp);
             if (moneyWon < 50)
                 unbox2.GetComponent<AudioSource>().Play();
             else if (moneyWon < 200)
@@ -571,21 +571,21 @@ public partial class touchHandler : MonoBehaviour {
             Debug.Log(RouletteFont40.GetTextWidth("+" + moneyWon));
             RouletteResult.gameObject.SetActive(true);
 
-            RouletteResultFade.color = (Color)new Color32(31, 38, 45, 255);
+            RouletteResultFade.color = new Color32(31, 38, 45, 255);
             RouletteResult.transform.localPosition = new Vector3(-1.67f, -2.08f, 0f);
             RouletteResult.transform.localRotation = Quaternion.Euler(0, 0, 120);
             RouletteResultFade.gameObject.SetActive(true);
-            RouletteResultFade.DOColor((Color)new Color32(31, 38, 45, 0), 1f).SetEase(Ease.OutCubic);
+            RouletteResultFade.DOColor(new Color32(31, 38, 45, 0), 1f).SetEase(Ease.OutCubic);
             RouletteResult.transform.DOLocalMoveX(0f, 1f).SetEase(Ease.OutCubic);
             RouletteResult.transform.DOLocalRotate(new Vector3(0, 0, 0), 1f).SetEase(Ease.OutCubic);
 
-            RouletteFlyingGemsEmission.rate = (new ParticleSystem.MinMaxCurve(winPercent));
+            RouletteFlyingGemsEmission.rate = new ParticleSystem.MinMaxCurve(winPercent);
             RouletteFlyingGems.gameObject.SetActive(true);
-            int xzy = 0;
-            DOTween.To(() => xzy, x => xzy = x, xzy + 1, 6f).OnComplete(() => { RouletteFlyingGems.gameObject.SetActive(false); });
+            int tick = 0;
+            DOTween.To(() => tick, x => tick = x, tick + 1, 6f).OnComplete(() => { RouletteFlyingGems.gameObject.SetActive(false); });
 
         }
-        RouletteRefresh2();
+        RouletteRefresh();
         saveScript.GetComponent<saveData>().Save();
     }
 
@@ -603,10 +603,10 @@ public partial class touchHandler : MonoBehaviour {
         if (p_currentGem < price)
         {
             no1.Play();
-            ShopBuySkinBalanceNumber.color = (Color)new Color32(255, 0, 0, 255);
-            int xzy = 0;
+            ShopBuySkinBalanceNumber.color = new Color32(255, 0, 0, 255);
+            int tick = 0;
             changeColorTween.Kill(false);
-            changeColorTween = DOTween.To(() => xzy, x => xzy = x, xzy + 1, 0.5f).OnComplete(() => { ShopBuySkinBalanceNumber.color = (Color)new Color32(255, 255, 255, 255); });
+            changeColorTween = DOTween.To(() => tick, x => tick = x, tick + 1, 0.5f).OnComplete(() => { ShopBuySkinBalanceNumber.color = new Color32(255, 255, 255, 255); });
             return;
         }
         bclick1.Play();

@@ -546,9 +546,9 @@ public class CoinflipScript : MonoBehaviour
     void c_Flip(int halfFlips, int done, GameObject face, TweenCallback onEnd)
     {
         GameObject other = (face == CoinflipCoinCT) ? CoinflipCoinT : CoinflipCoinCT;
-        float d = 0.04f + 0.005f * done;
+        float duration = 0.04f + 0.005f * done;
 
-        face.transform.DOScaleX(0f, d).SetEase(Ease.Linear).OnComplete(() =>
+        face.transform.DOScaleX(0f, duration).SetEase(Ease.Linear).OnComplete(() =>
         {
             face.SetActive(false);
             Vector3 s = other.transform.localScale;
@@ -556,7 +556,7 @@ public class CoinflipScript : MonoBehaviour
             other.transform.localScale = s;
             other.SetActive(true);
 
-            other.transform.DOScaleX(c_CoinScale, d).SetEase(done + 1 < halfFlips ? Ease.Linear : Ease.OutCubic).OnComplete(() =>
+            other.transform.DOScaleX(c_CoinScale, duration).SetEase(done + 1 < halfFlips ? Ease.Linear : Ease.OutCubic).OnComplete(() =>
             {
                 if (done + 1 < halfFlips)
                 {
