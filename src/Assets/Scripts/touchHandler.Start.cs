@@ -322,8 +322,8 @@ public partial class touchHandler : MonoBehaviour
             c_CflipWeapons.Add(new List<CoinflipWeapon>());
         }
 
-        int aIndex = dropStrip.transform.childCount;
-        for (int i = 0; i < aIndex; i++)
+        int tileCount = dropStrip.transform.childCount;
+        for (int i = 0; i < tileCount; i++)
         {
             spinGameObjects[i] = dropStrip.transform.GetChild(i);
         }
