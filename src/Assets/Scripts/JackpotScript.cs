@@ -527,8 +527,7 @@ public class JackpotScript : MonoBehaviour
                             child2.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[handlerScript.contractSelectedItems[i].id].name.Substring(0, itemz.WeaponsDatabase[handlerScript.contractSelectedItems[i].id].name.IndexOf("|") - 1);
                             if (handlerScript.contractSelectedItems[i].stattrak)
                             {
-                                string st = "StatTrak™ " + child2.GetComponent<TextMesh>().text;
-                                child2.GetComponent<TextMesh>().text = st;
+                                child2.GetComponent<TextMesh>().text = "StatTrak™ " + child2.GetComponent<TextMesh>().text;
                             }
                         }
                         else if (child2.name == "itemNameShadow")
@@ -536,8 +535,7 @@ public class JackpotScript : MonoBehaviour
                             child2.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[handlerScript.contractSelectedItems[i].id].name.Substring(0, itemz.WeaponsDatabase[handlerScript.contractSelectedItems[i].id].name.IndexOf("|") - 1);
                             if (handlerScript.contractSelectedItems[i].stattrak)
                             {
-                                string st = "StatTrak™ " + child2.GetComponent<TextMesh>().text;
-                                child2.GetComponent<TextMesh>().text = st;
+                                child2.GetComponent<TextMesh>().text = "StatTrak™ " + child2.GetComponent<TextMesh>().text;
                             }
                         }
                         else if (child2.name == "itemSkin")
@@ -670,8 +668,7 @@ public class JackpotScript : MonoBehaviour
                             child2.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[handlerScript.conSorted[skinident].id].name.Substring(0, itemz.WeaponsDatabase[handlerScript.conSorted[skinident].id].name.IndexOf("|") - 1);
                             if (handlerScript.conSorted[skinident].stattrak)
                             {
-                                string st = "StatTrak™ " + child2.GetComponent<TextMesh>().text;
-                                child2.GetComponent<TextMesh>().text = st;
+                                child2.GetComponent<TextMesh>().text = "StatTrak™ " + child2.GetComponent<TextMesh>().text;
                             }
                         }
                         else if (child2.name == "itemNameShadow")
@@ -679,8 +676,7 @@ public class JackpotScript : MonoBehaviour
                             child2.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[handlerScript.conSorted[skinident].id].name.Substring(0, itemz.WeaponsDatabase[handlerScript.conSorted[skinident].id].name.IndexOf("|") - 1);
                             if (handlerScript.conSorted[skinident].stattrak)
                             {
-                                string st = "StatTrak™ " + child2.GetComponent<TextMesh>().text;
-                                child2.GetComponent<TextMesh>().text = st;
+                                child2.GetComponent<TextMesh>().text = "StatTrak™ " + child2.GetComponent<TextMesh>().text;
                             }
                         }
                         else if (child2.name == "itemSkin")
