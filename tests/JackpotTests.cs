@@ -47,6 +47,12 @@ public class JackpotTests
         Assert.Equal(s.Field<prices>(s.th, "pricez").PricesDatabase[staked.id].p_price[4 - staked.worn], s.th.s_totalJackpotlost);
         Assert.Contains(s.th.s_totalJackpotlost.ToString("F"), s.Text("JackpotEndedText"));
 
+        // every bot draws tiles, the last one too
+        JackpotScript j = s.game.jackpot;
+        UnityEngine.TextMesh[] names = s.Field<UnityEngine.TextMesh[]>(j, "jackpotSpinitemName");
+        UnityEngine.SpriteRenderer[] pics = s.Field<UnityEngine.SpriteRenderer[]>(j, "jackpotSpinitemPic");
+        Assert.All(j.JackpotPlayers, bot => Assert.Contains(Enumerable.Range(0, names.Length), i => names[i].text == bot.name && pics[i].sprite == bot.pic));
+
         // the same round, with the player named as the bot that takes the pot, is still lost
         string bot = s.Field<UnityEngine.TextMesh[]>(s.game.jackpot, "jackpotSpinitemName")[56].text;
         Scene named = Round(1, out staked, out kept, bot);

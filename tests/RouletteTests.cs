@@ -29,6 +29,7 @@ public class RouletteTests
             Assert.Equal(gems + won, s.th.p_currentGem);
             Assert.Contains(won >= 0 ? "You win!" : "You lose!", s.Text("RouletteResultText"));
             Assert.Equal((won >= 0 ? "+" : "") + won.ToString("N0"), s.Text("RouletteResultNumber"));
+            Assert.Equal(-0.032f + s.Field<TextSize>(s.th, "RouletteFont40").GetTextWidth(s.Text("RouletteResultNumber")), s.th.RouletteResultGem.transform.localPosition.x, 5);
             Assert.Equal(n.ToString(), s.Text("RouletteLastText0"));
             Assert.Equal((s.th.p_currentGem - 170).ToString("N0"), s.Text("RouletteBalanceNumber"));
             Assert.Equal(xp + (won >= 0 ? (won + 32) / 33 : (-won + 65) / 66), s.th.p_currentXP);

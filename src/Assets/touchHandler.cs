@@ -521,7 +521,7 @@ public partial class touchHandler : MonoBehaviour {
             rouletteResultState = 1;
             RouletteResultText.text = "<color=#C11B1BFF>You lose!</color>\n";
             RouletteResultNumber.text = moneyWon.ToString("N0");
-            RouletteResultGem.transform.localPosition = new Vector3(-0.032f + RouletteFont40.GetTextWidth("-" + moneyWon.ToString("N0")), -0.2589986f, 0f);
+            RouletteResultGem.transform.localPosition = new Vector3(-0.032f + RouletteFont40.GetTextWidth(moneyWon.ToString("N0")), -0.2589986f, 0f);
             RouletteResult.gameObject.SetActive(true);
 
             RouletteResultFade.color = new Color32(31, 38, 45, 255);

@@ -249,11 +249,11 @@ public class JackpotScript : MonoBehaviour
                 {
                     float botRoll = UnityEngine.Random.Range(0, 100);
                     int bot = 0;
-                    for (int j = 0; j < playersAmount; j++)
+                    for (int j = 0; j < playersAmount - 1; j++)
                     {
                         if (botRoll > jackpotPlayersChances[j])
                         {
-                            bot = j;
+                            bot = j + 1;
                         }
                     }
 
