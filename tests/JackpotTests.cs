@@ -54,7 +54,7 @@ public class JackpotTests
         Assert.All(j.JackpotPlayers, bot => Assert.Contains(Enumerable.Range(0, names.Length), i => names[i].text == bot.name && pics[i].sprite == bot.pic));
 
         // the same round, with the player named as the bot that takes the pot, is still lost
-        string bot = s.Field<UnityEngine.TextMesh[]>(s.game.jackpot, "jackpotSpinitemName")[56].text;
+        string bot = names[56].text;
         Scene named = Round(1, out staked, out kept, bot);
         Assert.Equal("LOSE", named.Text("JackpotSkinsAmount"));
         Assert.Equal(kept.uniqueid, Assert.Single(named.th.gameSave).uniqueid);
